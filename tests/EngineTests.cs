@@ -11,7 +11,6 @@ public class EngineTests
         var gc = Game.Play();
         Application.LoadLevel("EscenaCuchillo");
         EngineHost.Frame(0.02f);
-        SceneObjects.Build();
         Assert.Equal(2, EngineHost.World.Count(g => g.name == "GameController"));
         EngineHost.Frame(0.02f);
 

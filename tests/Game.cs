@@ -25,11 +25,12 @@ public static class Game
         EngineHost.Frame(0f);
     }
 
-    // The persistent objects of a play scene, started.
+    // The persistent objects of a play scene, started; each scene loaded later holds them too.
     public static GameController Play(string scene = "EntradaCasa")
     {
         Restart(scene);
         SceneObjects.Build();
+        EngineHost.SceneBuilder = name => SceneObjects.Build();
         EngineHost.Frame(0.02f);
         return GameController._controller;
     }

@@ -45,7 +45,7 @@ public static class SceneObjects
         inventory.AddComponent<tk2dCameraAnchor>();
         inventory.AddComponent<AudioSource>();
         var iv = inventory.AddComponent<InventoryController>();
-        iv.items = new List<Sprite> { null };
+        iv.items = new List<Sprite> { new Sprite { name = "vacio" } };
         var bar = inventory.AddComponent<NoInventory>();
         bar.inventario = inventory.AddComponent<SpriteRenderer>();
         iv.CurrentItem = bar.inventarioItem = Make("CurrentItem", "Untagged", inventory.transform).AddComponent<SpriteRenderer>();

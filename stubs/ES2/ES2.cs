@@ -48,7 +48,7 @@ public static class ES2
     static T FromText<T>(string text)
     {
         if (typeof(UnityEngine.Object).IsAssignableFrom(typeof(T)))
-            return text == null ? default(T) : (T)(object)Resources.Load<Sprite>(text);
+            return text == null ? default(T) : (T)(object)(Resources.Load<Sprite>(text) ?? new Sprite { name = text });
         return (T)Convert.ChangeType(text, typeof(T), CultureInfo.InvariantCulture);
     }
 
