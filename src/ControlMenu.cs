@@ -108,7 +108,7 @@ public class ControlMenu : MonoBehaviour {
 			if(gc.controlScenes == 35)Application.LoadLevel("SubPuzleAvion");
 			if(gc.controlScenes == 36)Application.LoadLevel("SubRoca");
 			if(gc.controlScenes == 37)Application.LoadLevel("vistaarbol");
-			if(gc.controlScenes == 38)Application.LoadLevel("Subprismticos");
+			if(gc.controlScenes == 38)Application.LoadLevel("Subprismaticos");
 			if(gc.controlScenes == 39)Application.LoadLevel("Templo2");
 			if(gc.controlScenes == 40)Application.LoadLevel("SubPuzleVista2");
 			if(gc.controlScenes == 41)Application.LoadLevel("Escena17");

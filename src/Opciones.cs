@@ -225,6 +225,7 @@ public class Opciones : MonoBehaviour {
 		gc.PuzleAtaud = false;
 		gc.MedallonManoUsado = false;
 		gc.PistaReciente = false;
+		gc.ShakeNow = false;
 		ES2.Delete("huecos");
 		ES2.Delete("h1");
 		ES2.Delete("h2");
