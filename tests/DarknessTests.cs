@@ -228,3 +228,174 @@ public class D6_LatchesAirStone : Dark
         Assert.Equal(new Vector3(8, 5, 0), L(8).transform.position);
     }
 }
+
+public class D7_FirePiece : Dark
+{
+    static Cogerelemento Build()
+    {
+        var f = Obj("fuego").AddComponent<Cogerelemento>();
+        Game.Run(0.1f);
+        return f;
+    }
+
+    [Fact]
+    public void TakenOnlyInTheDarkOnce()
+    {
+        New("hab1izqfinal");
+        var f = Build();
+        Assert.Equal(Color.clear, Col(f));
+        Tap(f, "Piezafuego");
+        Assert.Equal(0, Iv.itemsEncontrados);
+        gc.SystemDark = true;
+        gc.SaveGameStatus();
+        Reload("hab1izqfinal");
+        f = Build();
+        Assert.Equal(Color.white, Col(f));
+        Tap(f, "Piezafuego");
+        Tap(f, "Piezafuego");
+        Got(1, "pieza_fuego_inventario");
+        Assert.Equal(Color.clear, Col(f));
+        Reload("hab1izqfinal");
+        f = Build();
+        Tap(f, "Piezafuego");
+        Got(1, "pieza_fuego_inventario");
+        Assert.Equal(Color.clear, Col(f));
+    }
+}
+
+public class D8_ElementsShrine : Dark
+{
+    [Fact]
+    public void FourElementsPlacedThenButtonFadesIn()
+    {
+        New("Subelementos");
+        var p = Obj("altar").AddComponent<PonerElementos>();
+        p.agua = Spr("a1");
+        p.tierra = Spr("a2");
+        p.fuego = Spr("a3");
+        p.aire = Spr("a4");
+        Game.Run(1.5f);
+        Tap(p, "PulsarBoton");
+        Term("aunno");
+        Tap(p, "PonerAgua");
+        Term("faltaelementos");
+        foreach (var n in new[] { "mar", "tierra", "fuego", "aire" }) Iv.AddItems(SceneObjects.Make(n));
+        Iv.ActivateObject();
+        Tap(p, "PonerAgua");
+        Assert.Contains(Game.Scroll, new[] { "rnd1", "rn2", "rnd3" }.Select(t => LocalizationManager.GetTermTranslation(t)));
+        Assert.False(Iv.activateHighLight);
+        Assert.Equal(4, Iv.itemsEncontrados);
+        foreach (var h in new[] { "PonerAire", "PonerFuego", "PonerTierra", "PonerAgua" })
+        {
+            int n = Iv.itemsEncontrados;
+            Iv.ActivateObject();
+            Tap(p, h);
+            Assert.Equal(n - 1, Iv.itemsEncontrados);
+            Assert.Equal(n - 1, Iv.CurrentSelected);
+            Assert.False(Iv.activateHighLight || Iv.Resplandor.enabled);
+        }
+        Assert.True(gc.PiezaMarUsada && gc.PiezaTierraUsada && gc.PiezaFuegoUsada && gc.PiedraAireUsada);
+        Assert.All(new[] { p.agua, p.tierra, p.fuego, p.aire }, s => Assert.Equal(Color.white, s.color));
+        Tap(p, "PulsarBoton");
+        Assert.True(gc.FullElement);
+        Game.Run(3f);
+        Assert.Equal("dentrotemplofinal", Application.loadedLevelName);
+    }
+}
+
+public class D9_FinalDoor : Dark
+{
+    [Fact]
+    public void OpensOnceAllElementsAreIn()
+    {
+        New("dentrotemplofinal");
+        var d = Obj("puerta").AddComponent<Controldentrofinal>();
+        Game.Run(1.5f);
+        Assert.Equal(Color.white, Col(d));
+        Tap(d, "CambiardeEscena");
+        Term("puertafinal");
+        Game.Run(2f);
+        Assert.Equal("dentrotemplofinal", Application.loadedLevelName);
+        gc.FullElement = true;
+        Go(d, "CambiardeEscena", "habfinal");
+    }
+}
+
+public class D10_CoffinView : Dark
+{
+    static controlminis Build()
+    {
+        var c = Obj("ataud").AddComponent<controlminis>();
+        c.abiertoAtaud = Spr("abierto");
+        Game.Run(1.5f);
+        return c;
+    }
+
+    [Fact]
+    public void GuideArtAndPuzzleByTheCoffinFlag()
+    {
+        New("habfinal");
+        var c = Build();
+        Guide("Guide8");
+        Assert.Equal("puzle_sin_resolver", c.GetComponent<tk2dSprite>().CurrentSprite.name);
+        Assert.Equal(Color.clear, c.abiertoAtaud.color);
+        Go(c, "IraPuzle", "SubAtaud");
+        Reload("habfinal");
+        gc.PuzleAtaud = gc.Guide8 = true;
+        c = Build();
+        Assert.Equal(2500, GameObject.Find("Personaje").transform.localPosition.y);
+        Assert.Equal("puzle_resuelto", c.GetComponent<tk2dSprite>().CurrentSprite.name);
+        Assert.Equal(Color.white, c.abiertoAtaud.color);
+        Go(c, "IraPuzle", "SubintAtaud");
+    }
+}
+
+public class D11_CoffinLatches : Dark
+{
+    [Fact]
+    public void LatchPatternOpensTheCoffin()
+    {
+        New("SubAtaud");
+        var c = Obj("ataud").AddComponent<Controlataud>();
+        c.background = Obj("fondoataud");
+        for (int i = 1; i <= 8; i++)
+        {
+            var g = Obj(i < 5 ? "izquierda" : "derecha", "pestillosataud");
+            g.transform.position = new Vector3(i < 5 ? -486.5f : 485, i, 0);
+            g.AddComponent<Abiertocerrado>().quiensoy = i;
+        }
+        Game.Run(1.5f);
+        var l = GameObject.FindGameObjectsWithTag("pestillosataud");
+        Tap(c, "Control", l[0]);
+        Game.Run(0.6f);
+        Assert.Equal(-374.5f, l[0].transform.position.x);
+        Tap(c, "Control", l[0]);
+        Game.Run(0.6f);
+        Assert.Equal(-486.5f, l[0].transform.position.x);
+        foreach (int i in new[] { 1, 2, 4, 5, 7 }) Tap(c, "Control", l[i]);
+        Assert.True(gc.PuzleAtaud);
+        Assert.Equal(1, c.background.GetComponent<AudioSource>().plays);
+        Game.Run(0.6f);
+        Assert.Equal(362, l[7].transform.position.x);
+        Game.Run(3.5f);
+        Assert.Equal("habfinal", Application.loadedLevelName);
+    }
+}
+
+public class D12_TheEnd : Dark
+{
+    [Fact]
+    public void GuideThenDropsHighlightAndFadesToPrefinal()
+    {
+        New("SubintAtaud");
+        Iv.AddItems(SceneObjects.Make("aire"));
+        Iv.ActivateObject();
+        var f = Obj("fin").AddComponent<final>();
+        Game.Run(1.5f);
+        Guide("Guide9");
+        Tap(f, "Change");
+        Assert.False(Iv.activateHighLight || Iv.Resplandor.enabled);
+        Game.Run(2f);
+        Assert.Equal("prefinal", Application.loadedLevelName);
+    }
+}
