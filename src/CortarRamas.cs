@@ -58,6 +58,8 @@ void Start()
 			{
 				hintController.ShowHints(LocalizationManager.GetTermTranslation ("rnd3"));
 			}
+			iv.activateHighLight = false;
+			iv.Resplandor.enabled = false;
 		}
 		else if(gc.Ramas){
 			tr.sceneToChange = scene;
