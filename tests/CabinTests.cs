@@ -196,4 +196,196 @@ public class CabinTests
             Assert.True(gc.PuntaLanzaUsada);
         }
     }
+
+    // The test plays the physics: a piece within 60 units of a slot is inside its trigger.
+    static void Physics(float s, GameObject[] slots, GameObject[] ps, HashSet<string> on)
+    {
+        for (float t = 0; t < s; t += 0.02f)
+        {
+            F();
+            foreach (var a in slots)
+                foreach (var p in ps)
+                {
+                    bool o = Vector3.Distance(a.transform.position, p.transform.position) < 60;
+                    if (o == on.Contains(a.name + p.name)) continue;
+                    if (o) on.Add(a.name + p.name); else on.Remove(a.name + p.name);
+                    a.SendMessage(o ? "OnTriggerEnter" : "OnTriggerExit", p.GetComponent<Collider>());
+                }
+        }
+    }
+
+    public class B7_Circles
+    {
+        [Fact]
+        public void TurnsRailsUntilColoursMatch()
+        {
+            var gc = New("SubPuzleCirculos");
+            var z = C<puzlecirculos>();
+            // Three rings of radius 303 in a row, touching at (303,0) and (909,0); rail and button at each centre.
+            var r = new[] { O("rail1"), O("rail2", 606), O("rail3", 1212) };
+            z.rail1 = r[0]; z.rail2 = r[1]; z.rail3 = r[2];
+            z.boton1 = O("boton1"); z.boton2 = O("boton2", 606); z.boton3 = O("boton3", 1212);
+            var slots = new[] { ("Azul1", 0, 303), ("lila1", -303, 0), ("amarillo1", 0, -303), ("verde1", 606, 303),
+                ("Azul2", 606, -303), ("lila2", 1212, 303), ("amarillo2", 1515, 0), ("verde2", 1212, -303) }.Select(s =>
+            {
+                var g = SceneObjects.Make(s.Item1, "circulos");
+                g.transform.position = new Vector3(s.Item2, s.Item3, 0);
+                g.AddComponent<Azultest>();
+                return g;
+            }).ToArray();
+            var ps = new[] { ("p4", 0, 0, 303), ("p2", 0, -303, 0), ("p6", 0, 0, -303), ("p1", 0, 303, 0),
+                ("p5", 1, 909, 0), ("p7", 2, 1212, 303), ("p8", 2, 1515, 0), ("p3", 2, 1212, -303) }.Select(p =>
+            {
+                var g = SceneObjects.Make(p.Item1, "pieces", r[p.Item2].transform);
+                g.transform.position = new Vector3(p.Item3, p.Item4, 0);
+                g.AddComponent<Collider>();
+                return g;
+            }).ToArray();
+            var on = new HashSet<string>();
+            Physics(0.1f, slots, ps, on);
+            Tap(z, "Rail1Control"); Tap(z, "Rail2Control");
+            Physics(1.3f, slots, ps, on);
+            Assert.True(slots[0].GetComponent<Azultest>().azul);
+            Assert.False(slots[4].GetComponent<Azultest>().azul);
+            Assert.False(gc.PuzleCirculos);
+            Tap(z, "Rail2Control");
+            Physics(1.3f, slots, ps, on);
+            Assert.True(slots[4].GetComponent<Azultest>().azul);
+            Assert.True(gc.PuzleCirculos);
+            Assert.Equal("CaminoDerecha", Scene());
+        }
+    }
+
+    public class B8_Lever
+    {
+        [Fact]
+        public void PuzzleFirstThenLeverOnce()
+        {
+            Func<CogerPalanca> mk = () => { var k = C<CogerPalanca>("palanca"); k.puertamuro = S("muro"); F(); return k; };
+            New("CaminoDerecha");
+            var p = mk();
+            Assert.Equal(Color.clear, p.puertamuro.color);
+            Tap(p, "CogerPalanca2");
+            Assert.Empty(Items);
+            Tap(p, "IraPuzle");
+            Assert.Equal("SubPuzleCirculos", Scene());
+            New("CaminoDerecha", g => g.PuzleCirculos = true);
+            p = mk();
+            Assert.Equal(Color.white, p.puertamuro.color);
+            Tap(p, "IraPuzle"); Tap(p, "CogerPalanca2"); Tap(p, "CogerPalanca2");
+            Assert.Equal("CaminoDerecha", Scene());
+            Open("CaminoDerecha");
+            p = mk();
+            Assert.Equal(Color.clear, Col(p));
+            Tap(p, "CogerPalanca2");
+            Assert.Equal(new[] { "palanca_entrada_templo_inventario" }, Items);
+        }
+    }
+
+    public class B9_BackDoor
+    {
+        [Fact]
+        public void LeverOpensAndClosesDoor()
+        {
+            var gc = New("entradatraseratemploizq");
+            var d = C<ControlPuertaTrasera>();
+            d.palancaGrafico = S("palanca"); d.puertatemplo = S("puerta");
+            F();
+            Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
+            Wrong(() => Tap(d, "PonerMedallon"), "faltapalanca");
+            Use("palanca", () => Tap(d, "PonerMedallon"));
+            Assert.Equal(Color.white, d.palancaGrafico.color);
+            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Assert.Equal(492.9f, d.puertatemplo.transform.position.y, 2);
+            Assert.Equal("palanca_abierta", d.palancaGrafico.CurrentSprite.name);
+            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
+            Tap(d, "Entrar");
+            Assert.Equal("entradatraseratemploizq", Scene());
+            Tap(d, "PonerMedallon"); Tap(d, "Entrar");
+            Assert.Equal("interiorjugarreta", Scene());
+            Assert.True(gc.PuertaJugarreta);
+        }
+    }
+
+    public class B10_Drawing
+    {
+        [Fact]
+        public void PlacesPieceAndSlidesPictureTogether()
+        {
+            var gc = New("SubPuzleDibujo");
+            var c = C<Controlpuzle>();
+            // Five places round a centre, each next to the centre and to its two neighbours; the gap is on the left.
+            c.espacio = S("espacio", -435, 141.5f);
+            c.Amarilla = O("Amarilla", 3.5f, 445); c.lila = O("PiezaLila"); c.verde = O("verde", -265, -365);
+            c.rojo = O("rojo", 275, -375); c.azul = O("azul", 437.5f, 133);
+            F();
+            Assert.Equal(Color.clear, Col(c.lila.transform));
+            Tap(c, "MovePiece", c.Amarilla);
+            Assert.Equal(T("faltapieza"), Game.Scroll);
+            Wrong(() => Tap(c, "MovePiece", c.lila), "faltapieza");
+            Use("piezadibujo", () => Tap(c, "MovePiece", c.lila));
+            Assert.Equal(Color.white, Col(c.lila.transform));
+            Tap(c, "MovePiece", c.rojo); Game.Run(1.1f);
+            Assert.Equal(275f, c.rojo.transform.position.x);
+            Tap(c, "MovePiece", c.Amarilla); Game.Run(1.1f);
+            Assert.False(gc.PuzleDibujo);
+            Tap(c, "MovePiece", c.lila);
+            Assert.Equal("interiorjugarreta", Scene(2.5f));
+            Assert.True(gc.PuzleDibujo);
+        }
+    }
+
+    public class B11_TricksRoom
+    {
+        [Fact]
+        public void ExitsByDoorOrDrawing()
+        {
+            Func<InteriorJugarretas> mk = () =>
+            {
+                var pe = SceneObjects.Make("PistaEncontrada");
+                pe.AddComponent<AudioSource>();
+                pe.AddComponent<PistaEncontrada>().acAlpha = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+                SceneObjects.Make("BotonLibro"); SceneObjects.Make("TextPista").AddComponent<tk2dTextMesh>();
+                var k = C<InteriorJugarretas>(); k.puerta = S("p1"); k.puerta2 = S("p2");
+                F(); return k;
+            };
+            var gc = New("interiorjugarreta");
+            var j = mk();
+            Assert.Equal(Color.white, j.puerta2.color);
+            Tap(j, "Salir"); Tap(j, "Salir2");
+            Assert.Equal("interiorjugarreta", Scene());
+            Assert.True(gc.pista7);
+            Assert.Equal(new List<string> { "Libro_pista_puzle_monedas_escena20" }, gc.nombrePistas);
+            New("interiorjugarreta", g => g.PuertaJugarreta = g.PuzleDibujo = true);
+            j = mk();
+            Assert.Equal(Color.clear, j.puerta.color);
+            Tap(j, "Salir");
+            Assert.Equal("entradatraseratemploizq", Scene());
+            Open("interiorjugarreta");
+            Tap(mk(), "Salir2");
+            Assert.Equal("CaminoIzq", Scene());
+        }
+    }
+
+    public class B12_MedallionDoors
+    {
+        [Fact]
+        public void DrawingOpensTheWay()
+        {
+            Func<minipuertasmedallon> mk = () => { var k = C<minipuertasmedallon>(); k.puerta = S("a"); k.puerta2 = S("b"); F(); return k; };
+            New("CaminoIzq");
+            var m = mk();
+            Assert.Equal(Color.clear, m.puerta2.color);
+            Tap(m, "Entrar");
+            Assert.Equal(T("puertajuga"), Game.Scroll);
+            Assert.Equal("CaminoIzq", Scene());
+            New("CaminoIzq", g => g.Medallon1Usado = g.PuzleDibujo = true);
+            m = mk();
+            Assert.Equal(Color.white, m.puerta.color);
+            Assert.Equal(Color.white, m.puerta2.color);
+            Tap(m, "Entrar");
+            Assert.Equal("interiorjugarreta", Scene());
+        }
+    }
 }
