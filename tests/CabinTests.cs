@@ -1,0 +1,391 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class CabinTests
+{
+    static GameController Open(string s) { var gc = Game.Play(s); Game.Run(1.5f); return gc; }
+    static GameController New(string s, Action<GameController> f = null)
+    {
+        Game.NewGame();
+        var gc = Open(s);
+        if (f != null) { f(gc); gc.SaveGameStatus(); }
+        return gc;
+    }
+    static GameObject O(string n, float x = 0, float y = 0)
+    {
+        var g = SceneObjects.Make(n);
+        g.transform.position = new Vector3(x, y, 0);
+        g.AddComponent<tk2dSprite>(); g.AddComponent<tk2dUIItem>(); g.AddComponent<AudioSource>();
+        return g;
+    }
+    static tk2dSprite S(string n, float x = 0, float y = 0) { return O(n, x, y).GetComponent<tk2dSprite>(); }
+    static T C<T>(string n = "x") where T : Component, new() { return O(n).AddComponent<T>(); }
+    static Color Col(Component c) { return c.GetComponent<tk2dSprite>().color; }
+    static void F() { EngineHost.Frame(0.02f); }
+    static void Tap(Component c, string h, GameObject i = null) { c.SendMessage(h, (i ?? c.gameObject).GetComponent<tk2dUIItem>()); }
+    static void Give(string n) { Game.Inventory.AddItems(SceneObjects.Make(n)); }
+    static void Hl() { Game.Inventory.ActivateObject(); }
+    static string Scene(float t = 2f) { Game.Run(t); return Application.loadedLevelName; }
+    static string T(string t) { return I2.Loc.LocalizationManager.GetTermTranslation(t); }
+    static string[] Items { get { return Game.Inventory.items.Skip(1).Select(s => s.name).ToArray(); } }
+    // A wrong highlighted item (the knife) gives a remark; then nothing highlighted gives the job's term.
+    static void Wrong(Action tap, string term)
+    {
+        Give("cuchillo"); Hl(); tap();
+        Assert.Contains(Game.Scroll, new[] { T("rnd1"), T("rn2"), T("rnd3") });
+        Assert.False(Game.Inventory.activateHighLight || Game.Inventory.Resplandor.enabled);
+        tap();
+        Assert.Equal(T(term), Game.Scroll);
+    }
+    // The right item (given last, or already selected if null), highlighted, is used up: the knife alone is left.
+    static void Use(string item, Action tap)
+    {
+        if (item != null) Give(item);
+        Hl(); tap();
+        var iv = Game.Inventory;
+        Assert.Equal(new[] { "cuchillo_inventario" }, Items);
+        Assert.Equal(1, iv.itemsEncontrados); Assert.Equal(1, iv.CurrentSelected);
+        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
+    }
+
+    public class B1_FingerStones
+    {
+        [Fact]
+        public void TurnsStonesThenPlacesMedallion()
+        {
+            var gc = New("SubPuzleCabana");
+            var c = C<ControlPuzle>();
+            var b = new[] { O("b1"), O("b2"), O("b3"), O("b4") };
+            c.b1 = b[0]; c.b2 = b[1]; c.b3 = b[2]; c.b4 = b[3];
+            c.tiradorIZQ = O("izq"); c.tiradorDCHA = O("dcha"); c.medalloncabana = S("medallon");
+            F();
+            Tap(c, "Control", b[0]); Tap(c, "Control", b[1]);
+            foreach (var i in new[] { 0, 2, 3, 3, 3 }) { Game.Run(2.1f); Tap(c, "Control", b[i]); }
+            Assert.Equal(-467.7f, c.tiradorIZQ.transform.position.x, 2);
+            Game.Run(3.1f);
+            Assert.Equal(-850f, c.tiradorIZQ.transform.position.x, 2);
+            Assert.Equal(850f, c.tiradorDCHA.transform.position.x, 2);
+            Assert.True(gc.PuzleDedos);
+            Wrong(() => Tap(c, "PonerMedallon"), "faltamedallon");
+            Use("medalloncabana", () => Tap(c, "PonerMedallon"));
+            Assert.Equal(Color.white, c.medalloncabana.color);
+            Assert.Equal("pantallacabana", Scene(2.5f));
+            Assert.True(gc.MedallonCabanaUsado);
+        }
+    }
+
+    public class B2_CabinDoor
+    {
+        [Fact]
+        public void LeadsToPuzzleThenInside()
+        {
+            Func<minipuzle> mk = () => { var m = C<minipuzle>(); m.puertacabana = S("puerta"); F(); return m; };
+            New("pantallacabana");
+            var d = mk();
+            Assert.Equal(Color.clear, d.puertacabana.color);
+            Tap(d, "EntrarCabana");
+            Assert.Equal("SubPuzleCabana", Scene());
+            New("pantallacabana", g => g.PuzleDedos = g.MedallonCabanaUsado = true);
+            d = mk();
+            Assert.Equal(Color.white, d.puertacabana.color);
+            Tap(d, "EntrarCabana");
+            Assert.Equal("interiorcabana", Scene());
+        }
+    }
+
+    public class B3_CabinChest
+    {
+        [Fact]
+        public void KeyOpensChestItemsTakenOnce()
+        {
+            Func<ControlCofree> mk = () =>
+            {
+                var k = C<ControlCofree>();
+                k.puerta = S("tapa"); k.pista = S("pista"); k.puntalanza = S("Punta"); k.piezadibujo = S("piezadibujo");
+                F(); return k;
+            };
+            var gc = New("interiorcabana");
+            var c = mk();
+            Assert.Equal("candado_cerrado", c.GetComponent<tk2dSprite>().CurrentSprite.name);
+            Tap(c, "CogerPuntalanza");
+            Assert.Empty(Items);
+            Wrong(() => Tap(c, "AbrirCofre"), "abrircofre");
+            Use("Llavecabana", () => Tap(c, "AbrirCofre"));
+            Assert.Equal("candado_abierto", c.GetComponent<tk2dSprite>().CurrentSprite.name);
+            Assert.Equal(Color.white, c.puntalanza.color);
+            var all = new[] { "cuchillo_inventario", "Punta_lanza_inventario", "pieza_puzle_escena6_inventario" };
+            for (int i = 0; i < 2; i++) { Tap(c, "CogerPuntalanza"); Tap(c, "CogerPiezaDibujo"); }
+            Assert.Equal(all, Items);
+            Open("interiorcabana");
+            c = mk();
+            Assert.Equal(Color.clear, c.piezadibujo.color);
+            Tap(c, "CogerPuntalanza"); Tap(c, "CogerPiezaDibujo");
+            Assert.Equal(all, Items);
+        }
+    }
+
+    public class B4_KeyAndPlanks
+    {
+        [Fact]
+        public void TakesKeyAndPlanksOnce()
+        {
+            Func<CogerLlave> mk = () => { var k = C<CogerLlave>("Llavecabana"); k.tablas = S("tablas"); F(); return k; };
+            New("interiorcabana");
+            var c = mk();
+            Assert.Equal(Color.white, c.tablas.color);
+            var all = new[] { "llave_interior_cabana_inventario", "tablas_arbol_inventario" };
+            for (int i = 0; i < 2; i++) { Tap(c, "CogerPatacabra"); Tap(c, "CogerTablas"); }
+            Assert.Equal(all, Items);
+            Open("interiorcabana");
+            c = mk();
+            Assert.Equal(Color.clear, c.tablas.color);
+            Assert.Equal(Color.clear, Col(c));
+            Tap(c, "CogerPatacabra"); Tap(c, "CogerTablas");
+            Assert.Equal(all, Items);
+        }
+    }
+
+    public class B5_TreePlanks
+    {
+        [Fact]
+        public void PlacesPlanksThenClimbs()
+        {
+            var gc = New("pantallaarbol");
+            var t = C<ControlTablas>();
+            F();
+            Wrong(() => Tap(t, "PonerTablas"), "faltantablas");
+            Use("tablas", () => Tap(t, "PonerTablas"));
+            Assert.Equal(Color.white, Col(t));
+            Assert.True(gc.TablasUsadas);
+            Assert.Equal("pantallaarbol", Scene());
+            Tap(t, "PonerTablas");
+            Assert.Equal("vistaarbol", Scene());
+        }
+    }
+
+    public class B6_RockHoles
+    {
+        [Fact]
+        public void FillsBothHolesWithSpearTip()
+        {
+            Func<ControlPiezasRoca> mk = () =>
+            {
+                var k = C<ControlPiezasRoca>();
+                k.hueco1 = S("Hueco1"); k.hueco2 = S("Hueco2");
+                k.hueco1.gameObject.AddComponent<CircleCollider2D>(); k.hueco2.gameObject.AddComponent<CircleCollider2D>();
+                F(); return k;
+            };
+            var gc = New("SubRoca");
+            var r = mk();
+            Wrong(() => Tap(r, "UsarPala", r.hueco1.gameObject), "picar");
+            Give("Punta"); Hl();
+            Tap(r, "UsarPala", r.hueco1.gameObject); Tap(r, "UsarPala", r.hueco1.gameObject);
+            Assert.Equal(1, ES2.Load<int>("huecos"));
+            Assert.Equal(2, Game.Inventory.itemsEncontrados);
+            gc = Open("SubRoca");
+            r = mk();
+            Assert.Equal(Color.white, r.hueco1.color);
+            Assert.False(r.hueco1.GetComponent<CircleCollider2D>().enabled);
+            Use(null, () => Tap(r, "UsarPala", r.hueco2.gameObject));
+            Assert.Equal(2, ES2.Load<int>("huecos"));
+            Assert.Equal(Color.white, r.hueco2.color);
+            Assert.False(r.hueco2.GetComponent<CircleCollider2D>().enabled);
+            Assert.True(gc.PuntaLanzaUsada);
+        }
+    }
+
+    // The test plays the physics: a piece within 60 units of a slot is inside its trigger.
+    static void Physics(float s, GameObject[] slots, GameObject[] ps, HashSet<string> on)
+    {
+        for (float t = 0; t < s; t += 0.02f)
+        {
+            F();
+            foreach (var a in slots)
+                foreach (var p in ps)
+                {
+                    bool o = Vector3.Distance(a.transform.position, p.transform.position) < 60;
+                    if (o == on.Contains(a.name + p.name)) continue;
+                    if (o) on.Add(a.name + p.name); else on.Remove(a.name + p.name);
+                    a.SendMessage(o ? "OnTriggerEnter" : "OnTriggerExit", p.GetComponent<Collider>());
+                }
+        }
+    }
+
+    public class B7_Circles
+    {
+        [Fact]
+        public void TurnsRailsUntilColoursMatch()
+        {
+            var gc = New("SubPuzleCirculos");
+            var z = C<puzlecirculos>();
+            // Three rings of radius 303 in a row, touching at (303,0) and (909,0); rail and button at each centre.
+            var r = new[] { O("rail1"), O("rail2", 606), O("rail3", 1212) };
+            z.rail1 = r[0]; z.rail2 = r[1]; z.rail3 = r[2];
+            z.boton1 = O("boton1"); z.boton2 = O("boton2", 606); z.boton3 = O("boton3", 1212);
+            var slots = new[] { ("Azul1", 0, 303), ("lila1", -303, 0), ("amarillo1", 0, -303), ("verde1", 606, 303),
+                ("Azul2", 606, -303), ("lila2", 1212, 303), ("amarillo2", 1515, 0), ("verde2", 1212, -303) }.Select(s =>
+            {
+                var g = SceneObjects.Make(s.Item1, "circulos");
+                g.transform.position = new Vector3(s.Item2, s.Item3, 0);
+                g.AddComponent<Azultest>();
+                return g;
+            }).ToArray();
+            var ps = new[] { ("p4", 0, 0, 303), ("p2", 0, -303, 0), ("p6", 0, 0, -303), ("p1", 0, 303, 0),
+                ("p5", 1, 909, 0), ("p7", 2, 1212, 303), ("p8", 2, 1515, 0), ("p3", 2, 1212, -303) }.Select(p =>
+            {
+                var g = SceneObjects.Make(p.Item1, "pieces", r[p.Item2].transform);
+                g.transform.position = new Vector3(p.Item3, p.Item4, 0);
+                g.AddComponent<Collider>();
+                return g;
+            }).ToArray();
+            var on = new HashSet<string>();
+            Physics(0.1f, slots, ps, on);
+            Tap(z, "Rail1Control"); Tap(z, "Rail2Control");
+            Physics(1.3f, slots, ps, on);
+            Assert.True(slots[0].GetComponent<Azultest>().azul);
+            Assert.False(slots[4].GetComponent<Azultest>().azul);
+            Assert.False(gc.PuzleCirculos);
+            Tap(z, "Rail2Control");
+            Physics(1.3f, slots, ps, on);
+            Assert.True(slots[4].GetComponent<Azultest>().azul);
+            Assert.True(gc.PuzleCirculos);
+            Assert.Equal("CaminoDerecha", Scene());
+        }
+    }
+
+    public class B8_Lever
+    {
+        [Fact]
+        public void PuzzleFirstThenLeverOnce()
+        {
+            Func<CogerPalanca> mk = () => { var k = C<CogerPalanca>("palanca"); k.puertamuro = S("muro"); F(); return k; };
+            New("CaminoDerecha");
+            var p = mk();
+            Assert.Equal(Color.clear, p.puertamuro.color);
+            Tap(p, "CogerPalanca2");
+            Assert.Empty(Items);
+            Tap(p, "IraPuzle");
+            Assert.Equal("SubPuzleCirculos", Scene());
+            New("CaminoDerecha", g => g.PuzleCirculos = true);
+            p = mk();
+            Assert.Equal(Color.white, p.puertamuro.color);
+            Tap(p, "IraPuzle"); Tap(p, "CogerPalanca2"); Tap(p, "CogerPalanca2");
+            Assert.Equal("CaminoDerecha", Scene());
+            Open("CaminoDerecha");
+            p = mk();
+            Assert.Equal(Color.clear, Col(p));
+            Tap(p, "CogerPalanca2");
+            Assert.Equal(new[] { "palanca_entrada_templo_inventario" }, Items);
+        }
+    }
+
+    public class B9_BackDoor
+    {
+        [Fact]
+        public void LeverOpensAndClosesDoor()
+        {
+            var gc = New("entradatraseratemploizq");
+            var d = C<ControlPuertaTrasera>();
+            d.palancaGrafico = S("palanca"); d.puertatemplo = S("puerta");
+            F();
+            Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
+            Wrong(() => Tap(d, "PonerMedallon"), "faltapalanca");
+            Use("palanca", () => Tap(d, "PonerMedallon"));
+            Assert.Equal(Color.white, d.palancaGrafico.color);
+            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Assert.Equal(492.9f, d.puertatemplo.transform.position.y, 2);
+            Assert.Equal("palanca_abierta", d.palancaGrafico.CurrentSprite.name);
+            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
+            Tap(d, "Entrar");
+            Assert.Equal("entradatraseratemploizq", Scene());
+            Tap(d, "PonerMedallon"); Tap(d, "Entrar");
+            Assert.Equal("interiorjugarreta", Scene());
+            Assert.True(gc.PuertaJugarreta);
+        }
+    }
+
+    public class B10_Drawing
+    {
+        [Fact]
+        public void PlacesPieceAndSlidesPictureTogether()
+        {
+            var gc = New("SubPuzleDibujo");
+            var c = C<Controlpuzle>();
+            // Five places round a centre, each next to the centre and to its two neighbours; the gap is on the left.
+            c.espacio = S("espacio", -435, 141.5f);
+            c.Amarilla = O("Amarilla", 3.5f, 445); c.lila = O("PiezaLila"); c.verde = O("verde", -265, -365);
+            c.rojo = O("rojo", 275, -375); c.azul = O("azul", 437.5f, 133);
+            F();
+            Assert.Equal(Color.clear, Col(c.lila.transform));
+            Tap(c, "MovePiece", c.Amarilla);
+            Assert.Equal(T("faltapieza"), Game.Scroll);
+            Wrong(() => Tap(c, "MovePiece", c.lila), "faltapieza");
+            Use("piezadibujo", () => Tap(c, "MovePiece", c.lila));
+            Assert.Equal(Color.white, Col(c.lila.transform));
+            Tap(c, "MovePiece", c.rojo); Game.Run(1.1f);
+            Assert.Equal(275f, c.rojo.transform.position.x);
+            Tap(c, "MovePiece", c.Amarilla); Game.Run(1.1f);
+            Assert.False(gc.PuzleDibujo);
+            Tap(c, "MovePiece", c.lila);
+            Assert.Equal("interiorjugarreta", Scene(2.5f));
+            Assert.True(gc.PuzleDibujo);
+        }
+    }
+
+    public class B11_TricksRoom
+    {
+        [Fact]
+        public void ExitsByDoorOrDrawing()
+        {
+            Func<InteriorJugarretas> mk = () =>
+            {
+                var pe = SceneObjects.Make("PistaEncontrada");
+                pe.AddComponent<AudioSource>();
+                pe.AddComponent<PistaEncontrada>().acAlpha = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+                SceneObjects.Make("BotonLibro"); SceneObjects.Make("TextPista").AddComponent<tk2dTextMesh>();
+                var k = C<InteriorJugarretas>(); k.puerta = S("p1"); k.puerta2 = S("p2");
+                F(); return k;
+            };
+            var gc = New("interiorjugarreta");
+            var j = mk();
+            Assert.Equal(Color.white, j.puerta2.color);
+            Tap(j, "Salir"); Tap(j, "Salir2");
+            Assert.Equal("interiorjugarreta", Scene());
+            Assert.True(gc.pista7);
+            Assert.Equal(new List<string> { "Libro_pista_puzle_monedas_escena20" }, gc.nombrePistas);
+            New("interiorjugarreta", g => g.PuertaJugarreta = g.PuzleDibujo = true);
+            j = mk();
+            Assert.Equal(Color.clear, j.puerta.color);
+            Tap(j, "Salir");
+            Assert.Equal("entradatraseratemploizq", Scene());
+            Open("interiorjugarreta");
+            Tap(mk(), "Salir2");
+            Assert.Equal("CaminoIzq", Scene());
+        }
+    }
+
+    public class B12_MedallionDoors
+    {
+        [Fact]
+        public void DrawingOpensTheWay()
+        {
+            Func<minipuertasmedallon> mk = () => { var k = C<minipuertasmedallon>(); k.puerta = S("a"); k.puerta2 = S("b"); F(); return k; };
+            New("CaminoIzq");
+            var m = mk();
+            Assert.Equal(Color.clear, m.puerta2.color);
+            Tap(m, "Entrar");
+            Assert.Equal(T("puertajuga"), Game.Scroll);
+            Assert.Equal("CaminoIzq", Scene());
+            New("CaminoIzq", g => g.Medallon1Usado = g.PuzleDibujo = true);
+            m = mk();
+            Assert.Equal(Color.white, m.puerta.color);
+            Assert.Equal(Color.white, m.puerta2.color);
+            Tap(m, "Entrar");
+            Assert.Equal("interiorjugarreta", Scene());
+        }
+    }
+}
