@@ -80,15 +80,15 @@ public class OpenDoorController : MonoBehaviour
             int numerito = Random.Range(0, 3);
             if(numerito == 0)
             {
-                HintController.ShowHints( "Objeto erroneo prueba con otro");
+                HintController.ShowHints(LocalizationManager.GetTermTranslation("rnd1"));
             }
             else if(numerito == 1)
             {
-                HintController.ShowHints("Este objeto no sirve");
+                HintController.ShowHints(LocalizationManager.GetTermTranslation("rn2"));
             }
             else if (numerito == 2)
             {
-                HintController.ShowHints("¿Quizas si tuviera otro objeto?");
+                HintController.ShowHints(LocalizationManager.GetTermTranslation("rnd3"));
             }
         }
         else if (puertaAbierta)
