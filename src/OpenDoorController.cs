@@ -80,15 +80,15 @@ public class OpenDoorController : MonoBehaviour
             int numerito = Random.Range(0, 3);
             if(numerito == 0)
             {
-                HintController.ShowHints(LocalizationManager.GetTermTranslation("rnd1"));
+                HintController.ShowHints( "Objeto erroneo prueba con otro");
             }
             else if(numerito == 1)
             {
-                HintController.ShowHints(LocalizationManager.GetTermTranslation("rn2"));
+                HintController.ShowHints("Este objeto no sirve");
             }
             else if (numerito == 2)
             {
-                HintController.ShowHints(LocalizationManager.GetTermTranslation("rnd3"));
+                HintController.ShowHints("¿Quizas si tuviera otro objeto?");
             }
         }
         else if (puertaAbierta)
