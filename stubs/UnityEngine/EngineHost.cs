@@ -44,20 +44,6 @@ namespace UnityEngine
             if (WorldReset != null) WorldReset();
         }
 
-        // Takes a built object out of the world and keeps it as a prefab, the original that
-        // Instantiate copies: it gets no callbacks and Find does not see it.
-        public static void MakePrefab(GameObject go)
-        {
-            go.prefab = true;
-            RemoveTree(go);
-        }
-
-        static void RemoveTree(GameObject go)
-        {
-            objects.Remove(go);
-            for (int i = 0; i < go.transform.childCount; i++) RemoveTree(go.transform.GetChild(i).gameObject);
-        }
-
         // One frame: pending Start calls, FixedUpdate, Update, coroutines, tweens, end-of-frame
         // coroutines, destroys, then a pending scene load.
         public static void Frame(float deltaTime)

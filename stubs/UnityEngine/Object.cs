@@ -123,7 +123,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool keep, prefab;
+        internal bool keep;
         public string tag = "Untagged";
         public bool activeSelf { get; internal set; }
 
@@ -145,7 +145,7 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get { return activeSelf && !prefab && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+            get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
         }
 
         public T GetComponent<T>()
