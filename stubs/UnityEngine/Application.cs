@@ -25,7 +25,7 @@ namespace UnityEngine
         }
 
         public static string loadedLevelName { get { return Scenes[loadedLevel]; } }
-        public static int loadedLevel { get; internal set; }
+        internal static int loadedLevel;
 
         // The scene changes at the end of the frame.
         public static void LoadLevel(string name)

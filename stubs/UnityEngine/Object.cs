@@ -128,7 +128,6 @@ namespace UnityEngine
         public bool activeSelf { get; internal set; }
 
         public GameObject(string name) : this(name, true) { }
-        public GameObject() : this("New Game Object") { }
 
         internal GameObject(string name, bool add)
         {
@@ -259,12 +258,6 @@ namespace UnityEngine
         {
             foreach (var co in EngineHost.coroutines)
                 if (co.owner == this && co.routine == routine) co.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var co in EngineHost.coroutines)
-                if (co.owner == this) co.done = true;
         }
     }
 
