@@ -43,9 +43,10 @@ public class TestFade : MonoBehaviour {
 
         FadeToClear ();
 
-        // Exact alpha 0 is reached only after Lerp converges, which can take many frames.
-        if(GetComponent<SpriteRenderer>().color.a == 0f)
+        // Lerp only approaches clear, so below 0.15 alpha it snaps to clear.
+        if(GetComponent<SpriteRenderer>().color.a <= .15f)
         {
+            GetComponent<SpriteRenderer>().color = Color.clear;
             sceneStarting = false;
         }
 		// While fading in, a pending fade-out is cancelled.

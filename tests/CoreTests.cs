@@ -516,7 +516,7 @@ public class C18_Effects : CoreTest
         var ls = Add<tk2dSprite>("lu"); var lc = ls.gameObject.AddComponent<LuciernagaControl>(); lc.speed = 1;
         var sr = Add<SpriteRenderer>("tf"); sr.color = Color.clear;
         var col = sr.gameObject.AddComponent<BoxCollider2D>(); col.enabled = false;
-        sr.gameObject.AddComponent<TestFade>();
+        var tf = sr.gameObject.AddComponent<TestFade>();
         Game.Run(.02f);
         float t0 = Time.time;
         Assert.InRange(lc.randomTime, 2f, 10f);
@@ -540,6 +540,10 @@ public class C18_Effects : CoreTest
         Game.Run(3.5f);
         Assert.True(col.enabled);
         Assert.InRange(sr.color.a, 0f, .1f);
+        col.enabled = false; tf.FadeOut();
+        Game.Run(5f);
+        Assert.True(col.enabled);
+        Assert.Equal(0f, sr.color.a);
     }
 }
 
