@@ -106,6 +106,7 @@ public class Memorymanager : MonoBehaviour {
 	/// </summary>
 	void Alphas(){
 		if (gc.PuzleMemory) {
+			solved = 10;
 			superior.transform.position = new Vector3 (0, 852, 0);
 			inferior.transform.position = new Vector3 (0, -895, 0);
 			piezaPuzle.GetComponent<CircleCollider2D> ().enabled = true;

@@ -373,5 +373,13 @@ public class A14_MemoryCards : HT
         Assert.True(gc.PiezaPuzle); Assert.Equal(Color.clear, C(col));
         g[0].transform.position = Vector3.zero; m.SendMessage("Test"); Game.Run(2.1f);
         Assert.Equal(852, g[0].transform.position.y, 1);
+        // Back in the solved scene, the cards stay face up.
+        Game.Play("SubMemory");
+        cards = Enumerable.Range(0, 20).Select(i => O("m" + i % 10, "pieces")).ToArray();
+        foreach (var c in cards) c.AddComponent<MemoryPieces>();
+        m = S<Memorymanager>("memory", c => { c.superior = O("superior"); c.inferior = O("inferior"); c.piezaPuzle = Sp(O("Pieza puzle")); c.seleccionadas = new[] { "", "" }; });
+        m.piezaPuzle.gameObject.AddComponent<CircleCollider2D>();
+        Game.Run(.1f); tap(0); tap(1); Game.Run(.8f);
+        Assert.Equal(Color.white, C(cards[0]));
     }
 }
