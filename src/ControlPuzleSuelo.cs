@@ -91,8 +91,9 @@ void Start()
 					source.transform.DOMove (hueco.transform.position,0.5f,false).OnComplete(MoveNow);
 					source.transform.parent = circuloGiratorio.transform;
                 source.GetComponent<ControlPieza>().puesto = true;
-				// Toggling marks the source slot empty again.
+				// Toggling marks the source slot empty again, and it no longer names the piece.
 				GameObject.Find (destino).GetComponent<ControlHueco>().havepiece = !GameObject.Find (destino).GetComponent<ControlHueco>().havepiece;
+				GameObject.Find (destino).GetComponent<ControlHueco>().namePiece = string.Empty;
 			}
             else if (source.GetComponent<ControlPieza>().puesto == true &&
 					sepuedePoner == true &&
