@@ -35,8 +35,8 @@ public class PuzleOjos : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Selecting a coin first clears the selection on every loose coin, so at most one loose coin
-	/// stays selected; clicking a boxed coin returns it.
+	/// Selecting a coin first clears the selection on every other loose coin, so at most one loose
+	/// coin stays selected, and a second click deselects it; clicking a boxed coin returns it.
 	/// </summary>
 	void MovePiece(tk2dUIItem source)
 	{
@@ -44,7 +44,7 @@ public class PuzleOjos : MonoBehaviour {
 		{
 			foreach(GameObject m in monedas)
 			{
-				if(m.GetComponent<Monedas>().selected == true && m.GetComponent<Monedas>().InBox == false)
+				if(m.GetComponent<Monedas>().selected == true && m.GetComponent<Monedas>().InBox == false && m != source.gameObject)
 				{
 					m.GetComponent<Monedas>().selected = false;
 					m.transform.GetChild(0).GetComponent<tk2dSprite>().color = Color.clear;

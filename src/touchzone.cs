@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pulses alpha like blinkAlpha. Color takes 0 to 1 components, so RGB values above 1 are bright.
+/// Pulses alpha like blinkAlpha. Color takes 0 to 1 components, so the pale yellow tint is scaled
+/// from 0 to 255.
 /// </summary>
 public class touchzone : MonoBehaviour {
 
@@ -17,6 +18,6 @@ public class touchzone : MonoBehaviour {
 
     void FixedUpdate()
     {
-        zone.color = new Color(253, 255, 137, cantidadMov * Mathf.Cos(Time.time * speedAlpha) + center);
+        zone.color = new Color(253 / 255f, 255 / 255f, 137 / 255f, cantidadMov * Mathf.Cos(Time.time * speedAlpha) + center);
     }
 }
