@@ -24,7 +24,7 @@ public class ponerMedallon : MonoBehaviour {
 		// whenever this runs.
 		if (iv.items [iv.CurrentSelected].name == "Medallon_inventario" && iv.activateHighLight && !gc.Medallon1Usado) {
 			// The item is taken out and the selection is then set to the new item count, which is
-			// one past the last index.
+			// the last index, as slot 0 holds no item.
 			iv.itemsEncontrados -= 1;
 			iv.items.RemoveAt (iv.CurrentSelected);
 			iv.CurrentSelected = iv.itemsEncontrados;
