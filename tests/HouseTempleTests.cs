@@ -350,11 +350,16 @@ public class A14_MemoryCards : HT
     public void TenPairsOpenPanelsThenPieceOnce()
     {
         Game.NewGame(); var gc = Game.Play("SubMemory");
-        var cards = Enumerable.Range(0, 20).Select(i => O("m" + i % 10, "pieces")).ToArray();
-        foreach (var c in cards) c.AddComponent<MemoryPieces>();
-        var g = new[] { O("superior"), O("inferior"), O("Pieza puzle") };
-        var col = g[2].AddComponent<CircleCollider2D>(); col.enabled = false;
-        var m = S<Memorymanager>("memory", c => { c.superior = g[0]; c.inferior = g[1]; c.piezaPuzle = Sp(g[2]); c.seleccionadas = new[] { "", "" }; });
+        GameObject[] cards = null, g = null; CircleCollider2D col = null;
+        Func<Memorymanager> scene = () =>
+        {
+            cards = Enumerable.Range(0, 20).Select(i => O("m" + i % 10, "pieces")).ToArray();
+            foreach (var c in cards) c.AddComponent<MemoryPieces>();
+            g = new[] { O("superior"), O("inferior"), O("Pieza puzle") };
+            col = g[2].AddComponent<CircleCollider2D>(); col.enabled = false;
+            return S<Memorymanager>("memory", c => { c.superior = g[0]; c.inferior = g[1]; c.piezaPuzle = Sp(g[2]); c.seleccionadas = new[] { "", "" }; });
+        };
+        var m = scene();
         Game.Run(1.5f);
         Action<int> tap = i => m.SendMessage("Control", cards[i].GetComponent<tk2dUIItem>());
         Assert.Equal(Color.clear, C(cards[0])); Assert.Equal(Color.white, C(col));
@@ -374,11 +379,7 @@ public class A14_MemoryCards : HT
         g[0].transform.position = Vector3.zero; m.SendMessage("Test"); Game.Run(2.1f);
         Assert.Equal(852, g[0].transform.position.y, 1);
         // Back in the solved scene, the cards stay face up.
-        Game.Play("SubMemory");
-        cards = Enumerable.Range(0, 20).Select(i => O("m" + i % 10, "pieces")).ToArray();
-        foreach (var c in cards) c.AddComponent<MemoryPieces>();
-        m = S<Memorymanager>("memory", c => { c.superior = O("superior"); c.inferior = O("inferior"); c.piezaPuzle = Sp(O("Pieza puzle")); c.seleccionadas = new[] { "", "" }; });
-        m.piezaPuzle.gameObject.AddComponent<CircleCollider2D>();
+        Game.Play("SubMemory"); m = scene();
         Game.Run(.1f); tap(0); tap(1); Game.Run(.8f);
         Assert.Equal(Color.white, C(cards[0]));
     }
