@@ -51,7 +51,7 @@ public class CabinTests
         Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
     }
 
-    public class B1_FingerStones
+    public class FingerStonesTests
     {
         [Fact]
         public void TurnsStonesThenPlacesMedallion()
@@ -77,7 +77,7 @@ public class CabinTests
         }
     }
 
-    public class B2_CabinDoor
+    public class CabinDoorTests
     {
         [Fact]
         public void LeadsToPuzzleThenInside()
@@ -96,7 +96,7 @@ public class CabinTests
         }
     }
 
-    public class B3_CabinChest
+    public class CabinChestTests
     {
         [Fact]
         public void KeyOpensChestItemsTakenOnce()
@@ -127,7 +127,7 @@ public class CabinTests
         }
     }
 
-    public class B4_KeyAndPlanks
+    public class KeyAndPlanksTests
     {
         [Fact]
         public void TakesKeyAndPlanksOnce()
@@ -148,7 +148,7 @@ public class CabinTests
         }
     }
 
-    public class B5_TreePlanks
+    public class TreePlanksTests
     {
         [Fact]
         public void PlacesPlanksThenClimbs()
@@ -166,7 +166,7 @@ public class CabinTests
         }
     }
 
-    public class B6_RockHoles
+    public class RockHolesTests
     {
         [Fact]
         public void FillsBothHolesWithSpearTip()
@@ -214,7 +214,7 @@ public class CabinTests
         }
     }
 
-    public class B7_Circles
+    public class CirclesTests
     {
         [Fact]
         public void TurnsRailsUntilColoursMatch()
@@ -256,7 +256,7 @@ public class CabinTests
         }
     }
 
-    public class B8_Lever
+    public class LeverTests
     {
         [Fact]
         public void PuzzleFirstThenLeverOnce()
@@ -282,7 +282,7 @@ public class CabinTests
         }
     }
 
-    public class B9_BackDoor
+    public class BackDoorTests
     {
         [Fact]
         public void LeverOpensAndClosesDoor()
@@ -308,7 +308,7 @@ public class CabinTests
         }
     }
 
-    public class B10_Drawing
+    public class DrawingTests
     {
         [Fact]
         public void PlacesPieceAndSlidesPictureTogether()
@@ -336,7 +336,7 @@ public class CabinTests
         }
     }
 
-    public class B11_TricksRoom
+    public class TricksRoomTests
     {
         [Fact]
         public void ExitsByDoorOrDrawing()
@@ -368,7 +368,7 @@ public class CabinTests
         }
     }
 
-    public class B12_MedallionDoors
+    public class MedallionDoorsTests
     {
         [Fact]
         public void DrawingOpensTheWay()

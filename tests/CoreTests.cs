@@ -39,7 +39,7 @@ public abstract class CoreTest
     }
 }
 
-public class C1_Progress : CoreTest
+public class ProgressTests : CoreTest
 {
     [Fact]
     public void KeepsFlagsCluesAndResumeScene()
@@ -62,7 +62,7 @@ public class C1_Progress : CoreTest
     }
 }
 
-public class C2_Inventory : CoreTest
+public class InventoryTests : CoreTest
 {
     [Fact]
     public void AddsCyclesHighlightsSavesAndGoesToMenu()
@@ -94,7 +94,7 @@ public class C2_Inventory : CoreTest
     }
 }
 
-public class C3_HintScroll : CoreTest
+public class HintScrollTests : CoreTest
 {
     [Fact]
     public void ShowsThenHidesAfterTimeToClose()
@@ -112,7 +112,7 @@ public class C3_HintScroll : CoreTest
     }
 }
 
-public class C4_Fades : CoreTest
+public class FadesTests : CoreTest
 {
     [Fact]
     public void FadesInThenFadesOutToScene()
@@ -133,7 +133,7 @@ public class C4_Fades : CoreTest
     }
 }
 
-public class C5_Guide : CoreTest
+public class GuideTests : CoreTest
 {
     [Fact]
     public void ShowsGuide1UntilSeenAndClosesAll()
@@ -160,7 +160,7 @@ public class C5_Guide : CoreTest
     }
 }
 
-public class C6_BackButton : CoreTest
+public class BackButtonTests : CoreTest
 {
     static BackButtonControl B(string s)
     {
@@ -196,7 +196,7 @@ public class C6_BackButton : CoreTest
     }
 }
 
-public class C7_Exits : CoreTest
+public class ExitsTests : CoreTest
 {
     [Fact]
     public void ChangesSceneUnlessShakingOrDark()
@@ -221,7 +221,7 @@ public class C7_Exits : CoreTest
     }
 }
 
-public class C8_MainMenu : CoreTest
+public class MainMenuTests : CoreTest
 {
     [Fact]
     public void StartsOrContinuesAndSlidesOptions()
@@ -252,7 +252,7 @@ public class C8_MainMenu : CoreTest
     }
 }
 
-public class C9_Options : CoreTest
+public class OptionsTests : CoreTest
 {
     [Fact]
     public void SwitchesLanguageAndLightsItsFlag()
@@ -301,7 +301,7 @@ public class C9_Options : CoreTest
     }
 }
 
-public class C10_OtherGames : CoreTest
+public class OtherGamesTests : CoreTest
 {
     [Fact]
     public void OpensStoreAddressesAndGoesBack()
@@ -319,7 +319,7 @@ public class C10_OtherGames : CoreTest
     }
 }
 
-public class C11_Clues : CoreTest
+public class CluesTests : CoreTest
 {
     [Fact]
     public void AddsEachClueOnceWithItsPrecondition()
@@ -359,7 +359,7 @@ public class C11_Clues : CoreTest
     }
 }
 
-public class C12_ClueBook : CoreTest
+public class ClueBookTests : CoreTest
 {
     [Fact]
     public void PagesBetweenEndsAndRemembersPage()
@@ -401,7 +401,7 @@ public class C12_ClueBook : CoreTest
     }
 }
 
-public class C13_HintsScreen : CoreTest
+public class HintsScreenTests : CoreTest
 {
     [Fact]
     public void OpensHintForProgressAndReturns()
@@ -434,7 +434,7 @@ public class C13_HintsScreen : CoreTest
     }
 }
 
-public class C14_AdsTimer : CoreTest
+public class AdsTimerTests : CoreTest
 {
     [Fact]
     public void AsksForAnAdEvery190Seconds()
@@ -450,7 +450,7 @@ public class C14_AdsTimer : CoreTest
     }
 }
 
-public class C15_InventoryBar : CoreTest
+public class InventoryBarTests : CoreTest
 {
     [Fact]
     public void HiddenInMenuAndListedScenes()
@@ -469,7 +469,7 @@ public class C15_InventoryBar : CoreTest
     }
 }
 
-public class C16_IntroEnd : CoreTest
+public class IntroEndTests : CoreTest
 {
     [Fact]
     public void SetsStorySavesAndFades()
@@ -483,7 +483,7 @@ public class C16_IntroEnd : CoreTest
     }
 }
 
-public class C17_DayNight : CoreTest
+public class DayNightTests : CoreTest
 {
     static GameObject[] Dark()
     {
@@ -504,7 +504,7 @@ public class C17_DayNight : CoreTest
     }
 }
 
-public class C18_Effects : CoreTest
+public class EffectsTests : CoreTest
 {
     [Fact]
     public void FlickersBlinksFadesAndRemovesFirefly()
@@ -547,7 +547,7 @@ public class C18_Effects : CoreTest
     }
 }
 
-public class C19_GenericPieces : CoreTest
+public class GenericPiecesTests : CoreTest
 {
     [Fact]
     public void PushesItemOpensDoorAndShowsText()

@@ -41,7 +41,7 @@ public abstract class Dark
     }
 }
 
-public class D1_MiniSprites : Dark
+public class MiniSpritesTests : Dark
 {
     [Fact]
     public void MinisByFlagsAndPuzzleInTheDark()
@@ -60,7 +60,7 @@ public class D1_MiniSprites : Dark
     }
 }
 
-public class D2_SeaPieceTiles : Dark
+public class SeaPieceTilesTests : Dark
 {
     static Puzzle1Logic2 Build()
     {
@@ -99,7 +99,7 @@ public class D2_SeaPieceTiles : Dark
     }
 }
 
-public class D3_SolvedMarker : Dark
+public class SolvedMarkerTests : Dark
 {
     [Fact]
     public void ShownAfterMemoryAndLeadsToGateInTheDark()
@@ -115,7 +115,7 @@ public class D3_SolvedMarker : Dark
     }
 }
 
-public class D4_SymbolsGate : Dark
+public class SymbolsGateTests : Dark
 {
     static PuzleCartel Build()
     {
@@ -154,7 +154,7 @@ public class D4_SymbolsGate : Dark
     }
 }
 
-public class D5_FinalTempleDoors : Dark
+public class FinalTempleDoorsTests : Dark
 {
     static controlpuertas Build()
     {
@@ -182,7 +182,7 @@ public class D5_FinalTempleDoors : Dark
     }
 }
 
-public class D6_LatchesAirStone : Dark
+public class LatchesAirStoneTests : Dark
 {
     static Controlpestillos Build()
     {
@@ -229,7 +229,7 @@ public class D6_LatchesAirStone : Dark
     }
 }
 
-public class D7_FirePiece : Dark
+public class FirePieceTests : Dark
 {
     static Cogerelemento Build()
     {
@@ -263,7 +263,7 @@ public class D7_FirePiece : Dark
     }
 }
 
-public class D8_ElementsShrine : Dark
+public class ElementsShrineTests : Dark
 {
     [Fact]
     public void FourElementsPlacedThenButtonFadesIn()
@@ -303,7 +303,7 @@ public class D8_ElementsShrine : Dark
     }
 }
 
-public class D9_FinalDoor : Dark
+public class FinalDoorTests : Dark
 {
     [Fact]
     public void OpensOnceAllElementsAreIn()
@@ -321,7 +321,7 @@ public class D9_FinalDoor : Dark
     }
 }
 
-public class D10_CoffinView : Dark
+public class CoffinViewTests : Dark
 {
     static controlminis Build()
     {
@@ -350,7 +350,7 @@ public class D10_CoffinView : Dark
     }
 }
 
-public class D11_CoffinLatches : Dark
+public class CoffinLatchesTests : Dark
 {
     [Fact]
     public void LatchPatternOpensTheCoffin()
@@ -382,7 +382,7 @@ public class D11_CoffinLatches : Dark
     }
 }
 
-public class D12_TheEnd : Dark
+public class TheEndTests : Dark
 {
     [Fact]
     public void GuideThenDropsHighlightAndFadesToPrefinal()

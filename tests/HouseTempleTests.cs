@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using L = I2.Loc.LocalizationManager;
 
-public class HT
+public class HouseTemple
 {
     protected static GameObject O(string n, string tag = "Untagged")
     {
@@ -72,12 +72,12 @@ public class HT
     }
 }
 
-public class A1_Knife : HT
+public class KnifeTests : HouseTemple
 {
     [Fact] public void TakesKnifeOnce() { Once<CogerCuchillo>("EscenaCuchillo", "cuchillo", "CogerCuchilloAhora", "cuchillo_inventario", g => g.Cuchillo); }
 }
 
-public class A2_Branches : HT
+public class BranchesTests : HouseTemple
 {
     [Fact]
     public void KnifeCutsBranchesThenLeadsOn()
@@ -93,12 +93,12 @@ public class A2_Branches : HT
     }
 }
 
-public class A3_Crowbar : HT
+public class CrowbarTests : HouseTemple
 {
     [Fact] public void TakesCrowbarOnce() { Once<cogerpatacabra>("pantallacaminoavion", "Patacabra", "CogerPatacabra", "patacabra_inventario", g => g.PataCabra); }
 }
 
-public class A4_PlaneDoor : HT
+public class PlaneDoorTests : HouseTemple
 {
     [Fact]
     public void CrowbarOpensPlaneDoor()
@@ -118,7 +118,7 @@ public class A4_PlaneDoor : HT
     }
 }
 
-public class A5_PlaneInterior : HT
+public class PlaneInteriorTests : HouseTemple
 {
     [Fact]
     public void OpensDialsThenGivesBinocularsOnce()
@@ -144,7 +144,7 @@ public class A5_PlaneInterior : HT
     }
 }
 
-public class A6_Dials : HT
+public class DialsTests : HouseTemple
 {
     [Fact]
     public void DialsSolveAndFadeToPlane()
@@ -169,7 +169,7 @@ public class A6_Dials : HT
     }
 }
 
-public class A7_PlatformTiles : HT
+public class PlatformTilesTests : HouseTemple
 {
     [Fact]
     public void TilesShowMedallionTakenOnce()
@@ -199,7 +199,7 @@ public class A7_PlatformTiles : HT
     }
 }
 
-public class A8_TempleMedallion : HT
+public class TempleMedallionTests : HouseTemple
 {
     [Fact]
     public void MedallionOpensTemple()
@@ -218,7 +218,7 @@ public class A8_TempleMedallion : HT
     }
 }
 
-public class A9_TempleInterior : HT
+public class TempleInteriorTests : HouseTemple
 {
     [Fact]
     public void ArtFollowsFlagsAndLeadsToFaces()
@@ -243,7 +243,7 @@ public class A9_TempleInterior : HT
     }
 }
 
-public class A10_Faces : HT
+public class FacesTests : HouseTemple
 {
     [Fact]
     public void FacesSolveAndFadeToTemple()
@@ -261,7 +261,7 @@ public class A10_Faces : HT
     }
 }
 
-public class A11_SlidingTiles : HT
+public class SlidingTilesTests : HouseTemple
 {
     [Fact]
     public void TilesSlideIntoPlaceThenStrapOnce()
@@ -291,7 +291,7 @@ public class A11_SlidingTiles : HT
     }
 }
 
-public class A12_SmallTempleGate : HT
+public class SmallTempleGateTests : HouseTemple
 {
     [Fact]
     public void StrapRaisesGateWhilePulleysTurn()
@@ -319,7 +319,7 @@ public class A12_SmallTempleGate : HT
     }
 }
 
-public class A13_TombRings : HT
+public class TombRingsTests : HouseTemple
 {
     [Fact]
     public void PieceThenRingsSolveTomb()
@@ -344,7 +344,7 @@ public class A13_TombRings : HT
     }
 }
 
-public class A14_MemoryCards : HT
+public class MemoryCardsTests : HouseTemple
 {
     [Fact]
     public void TenPairsOpenPanelsThenPieceOnce()

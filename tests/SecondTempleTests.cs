@@ -61,7 +61,7 @@ public abstract class Temple
     }
 }
 
-public class T1_Swords : Temple
+public class SwordsTests : Temple
 {
     [Fact]
     public void Swords7012RaiseDoor()
@@ -82,7 +82,7 @@ public class T1_Swords : Temple
     }
 }
 
-public class T2_TempleGate : Temple
+public class TempleGateTests : Temple
 {
     static Controlpuerta Gate() { var r = Spr("resuelto"); return Script<Controlpuerta>(c => { c.camera = GameObject.Find("Main Camera"); c.resuelto = r; }); }
 
@@ -114,7 +114,7 @@ public class T2_TempleGate : Temple
     }
 }
 
-public class T3_FloorCircle : Temple
+public class FloorCircleTests : Temple
 {
     [Fact]
     public void BabyRidesCircleToSlot8()
@@ -162,7 +162,7 @@ public class T3_FloorCircle : Temple
     }
 }
 
-public class T4_HandMedallion : Temple
+public class HandMedallionTests : Temple
 {
     static GameObject bridge, hand;
     static Cogermedallonmano Hand()
@@ -189,7 +189,7 @@ public class T4_HandMedallion : Temple
     }
 }
 
-public class T5_StoneChest : Temple
+public class StoneChestTests : Temple
 {
     [Fact]
     public void MedallionOpensChestThenAxeOnce()
@@ -209,7 +209,7 @@ public class T5_StoneChest : Temple
     }
 }
 
-public class T6_Tubes : Temple
+public class TubesTests : Temple
 {
     [Fact]
     public void Poles0212FadeToRoom()
@@ -227,7 +227,7 @@ public class T6_Tubes : Temple
     }
 }
 
-public class T7_WeaponAltar : Temple
+public class WeaponAltarTests : Temple
 {
     static tk2dSprite[] s;
     static ControlMini Altar()
@@ -269,7 +269,7 @@ public class T7_WeaponAltar : Temple
     }
 }
 
-public class T8_Figures : Temple
+public class FiguresTests : Temple
 {
     [Fact]
     public void SwapsFiguresHomeThenKeyOnce()
@@ -298,7 +298,7 @@ public class T8_Figures : Temple
     }
 }
 
-public class T9_DarkRoom : Temple
+public class DarkRoomTests : Temple
 {
     static ControlHab1izq Room() { var d = Spr("puerta"); return Script<ControlHab1izq>(x => { x.puerta = d; x.camera = GameObject.Find("Main Camera"); }); }
 
@@ -329,7 +329,7 @@ public class T9_DarkRoom : Temple
     }
 }
 
-public class T10_Letters : Temple
+public class LettersTests : Temple
 {
     [Fact]
     public void Wheels433502165FadeToFinalTemple()
@@ -347,7 +347,7 @@ public class T10_Letters : Temple
     }
 }
 
-public class T11_Coins : Temple
+public class CoinsTests : Temple
 {
     [Fact]
     public void CoinsInTheirBoxesRaiseDoorThenSwordOnce()

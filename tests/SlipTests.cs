@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The two slips of the menu and the options (issue: a misspelt resume scene, a reset that kept the earthquake lock).
+// The two slips of the menu and the options: a misspelt resume scene, a reset that kept the earthquake lock.
 public class SlipTests
 {
     static GameObject Menu(out Opciones op)
