@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Only holds an open flag and an index; the shown code never reads them.
+/// A coffin latch: whether it is open and which one it is. Controlataud toggles abierto and
+/// checks each latch's state by quiensoy.
 /// </summary>
 public class Abiertocerrado : MonoBehaviour {
 

@@ -51,8 +51,8 @@ using UnityEngine;
         {
             if (!gc.PiezaFuego && gc.SystemDark)
             {
-                // The item is added to the inventory before the flag is saved. The inventory
-                // itself is not saved here.
+                // The item is added to the inventory, which AddItems saves, before the flag is
+                // saved.
                 iv.AddItems(gameObject);
                 GetComponent<AudioSource>().Play();
                 GetComponent<tk2dSprite>().color = Color.clear;

@@ -152,8 +152,8 @@ public class ControlPuzle : MonoBehaviour {
 	IEnumerator PonerMedallon2()
 	{
 		if(iv.items[iv.CurrentSelected].name == "medallon_cabana_inventario" && iv.activateHighLight && !gc.MedallonCabanaUsado && gc.PuzleDedos){
-			// The count drops before RemoveAt, so CurrentSelected is left pointing one past the
-			// last remaining item.
+			// The count drops before RemoveAt, so CurrentSelected lands on the last index of the
+			// shortened list, as slot 0 holds no item.
 			iv.itemsEncontrados--;
 			iv.items.RemoveAt(iv.CurrentSelected);
 			iv.CurrentSelected = iv.itemsEncontrados;

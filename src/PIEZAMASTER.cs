@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds only a name string; the shown code never reads it.
+/// Holds only a name string; nothing in the game reads it.
 /// </summary>
 public class Piezamaster : MonoBehaviour {
 
