@@ -61,8 +61,8 @@ public class Controlpestillos : MonoBehaviour {
 			} else {
 
 				control = 0;
-				foreach (GameObject pestillos in pestillos) {
-					pestillos.transform.DOMove (pestillos.GetComponent<QuenumeroPestillo> ().startPos, 0.5f);
+				foreach (GameObject pestillo in pestillos) {
+					pestillo.transform.DOMove (pestillo.GetComponent<QuenumeroPestillo> ().startPos, 0.5f);
 				}
 				Debug.Log ("MAL");
 			}
@@ -102,8 +102,8 @@ public class Controlpestillos : MonoBehaviour {
 			puedo = true;
 			// On reload of a solved puzzle, everything jumps to its end position without tweens.
 			circulo.transform.position = new Vector3(-545,0,0);
-			foreach (GameObject pestillos in pestillos) {
-				pestillos.transform.position = pestillos.GetComponent<QuenumeroPestillo>().puesto;
+			foreach (GameObject pestillo in pestillos) {
+				pestillo.transform.position = pestillo.GetComponent<QuenumeroPestillo>().puesto;
 			}
 		}
 		if (gc.PiedraAire) 

@@ -11,13 +11,13 @@ public static class GuiaController
     public static void ShowGuide(string hint)
     {
         //Mostrar y cambiarle el texto
-        Transform guia = GameObject.Find("Personaje").gameObject.GetComponent<Transform>();
+        Transform guia = GameObject.Find("Personaje").GetComponent<Transform>();
         // The guide is shown and hidden only by changing its position. Its local y of 80 is the
         // visible spot, and CloseGuide uses 2500.
         guia.localPosition = new Vector3(0, 80, -4);
 
-        TextMeshPro pista1 = GameObject.Find("pista").GetComponent<TextMeshPro>();
-        pista1.text = hint;
+        TextMeshPro pista = GameObject.Find("pista").GetComponent<TextMeshPro>();
+        pista.text = hint;
     }
 
     /// <summary>
@@ -26,7 +26,7 @@ public static class GuiaController
     /// </summary>
     public static void CloseGuide()
     {
-        Transform guia = GameObject.Find("Personaje").gameObject.GetComponent<Transform>();
+        Transform guia = GameObject.Find("Personaje").GetComponent<Transform>();
         guia.localPosition = new Vector3(0, 2500, -4);
     }
 

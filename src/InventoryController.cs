@@ -91,7 +91,7 @@ public class InventoryController : MonoBehaviour
 		{
 			fondotexto = GameObject.FindGameObjectWithTag("fondo").GetComponent<SpriteRenderer>();
 		}									
-		InvetoryController();
+		ShowCurrentItem();
 		ShowTexts();
 	}
 	
@@ -99,7 +99,7 @@ public class InventoryController : MonoBehaviour
 	/// <summary>
 	/// Runs every frame, so CurrentSelected must always be a valid index into items.
 	/// </summary>
-	void InvetoryController()
+	void ShowCurrentItem()
 	{
 		// cambiar sprite del item actual
 		CurrentItem.sprite = items[CurrentSelected];
