@@ -16,39 +16,31 @@ public class CabinTests
     }
     static GameObject O(string n, float x = 0, float y = 0)
     {
-        var g = SceneObjects.Make(n);
+        var g = Game.Object(n);
         g.transform.position = new Vector3(x, y, 0);
-        g.AddComponent<tk2dSprite>(); g.AddComponent<tk2dUIItem>(); g.AddComponent<AudioSource>();
         return g;
     }
     static tk2dSprite S(string n, float x = 0, float y = 0) { return O(n, x, y).GetComponent<tk2dSprite>(); }
     static T C<T>(string n = "x") where T : Component, new() { return O(n).AddComponent<T>(); }
     static Color Col(Component c) { return c.GetComponent<tk2dSprite>().color; }
     static void F() { EngineHost.Frame(0.02f); }
-    static void Tap(Component c, string h, GameObject i = null) { c.SendMessage(h, (i ?? c.gameObject).GetComponent<tk2dUIItem>()); }
-    static void Give(string n) { Game.Inventory.AddItems(SceneObjects.Make(n)); }
     static void Hl() { Game.Inventory.ActivateObject(); }
-    static string Scene(float t = 2f) { Game.Run(t); return Application.loadedLevelName; }
-    static string T(string t) { return I2.Loc.LocalizationManager.GetTermTranslation(t); }
     static string[] Items { get { return Game.Inventory.items.Skip(1).Select(s => s.name).ToArray(); } }
     // A wrong highlighted item (the knife) gives a remark; then nothing highlighted gives the job's term.
     static void Wrong(Action tap, string term)
     {
-        Give("cuchillo"); Hl(); tap();
-        Assert.Contains(Game.Scroll, new[] { T("rnd1"), T("rn2"), T("rnd3") });
-        Assert.False(Game.Inventory.activateHighLight || Game.Inventory.Resplandor.enabled);
+        Game.Give("cuchillo"); Hl(); tap();
+        Game.SaidWrong();
         tap();
-        Assert.Equal(T(term), Game.Scroll);
+        Game.Said(term);
     }
     // The right item (given last, or already selected if null), highlighted, is used up: the knife alone is left.
     static void Use(string item, Action tap)
     {
-        if (item != null) Give(item);
+        if (item != null) Game.Give(item);
         Hl(); tap();
-        var iv = Game.Inventory;
         Assert.Equal(new[] { "cuchillo_inventario" }, Items);
-        Assert.Equal(1, iv.itemsEncontrados); Assert.Equal(1, iv.CurrentSelected);
-        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
+        Game.Used(1);
     }
 
     public class FingerStonesTests
@@ -62,17 +54,17 @@ public class CabinTests
             c.b1 = b[0]; c.b2 = b[1]; c.b3 = b[2]; c.b4 = b[3];
             c.tiradorIZQ = O("izq"); c.tiradorDCHA = O("dcha"); c.medalloncabana = S("medallon");
             F();
-            Tap(c, "Control", b[0]); Tap(c, "Control", b[1]);
-            foreach (var i in new[] { 0, 2, 3, 3, 3 }) { Game.Run(2.1f); Tap(c, "Control", b[i]); }
+            Game.Tap(c, "Control", b[0]); Game.Tap(c, "Control", b[1]);
+            foreach (var i in new[] { 0, 2, 3, 3, 3 }) { Game.Run(2.1f); Game.Tap(c, "Control", b[i]); }
             Assert.Equal(-467.7f, c.tiradorIZQ.transform.position.x, 2);
             Game.Run(3.1f);
             Assert.Equal(-850f, c.tiradorIZQ.transform.position.x, 2);
             Assert.Equal(850f, c.tiradorDCHA.transform.position.x, 2);
             Assert.True(gc.PuzleDedos);
-            Wrong(() => Tap(c, "PonerMedallon"), "faltamedallon");
-            Use("medalloncabana", () => Tap(c, "PonerMedallon"));
+            Wrong(() => Game.Tap(c, "PonerMedallon"), "faltamedallon");
+            Use("medalloncabana", () => Game.Tap(c, "PonerMedallon"));
             Assert.Equal(Color.white, c.medalloncabana.color);
-            Assert.Equal("pantallacabana", Scene(2.5f));
+            Game.Fades("pantallacabana", 2.5f);
             Assert.True(gc.MedallonCabanaUsado);
         }
     }
@@ -86,13 +78,13 @@ public class CabinTests
             New("pantallacabana");
             var d = mk();
             Assert.Equal(Color.clear, d.puertacabana.color);
-            Tap(d, "EntrarCabana");
-            Assert.Equal("SubPuzleCabana", Scene());
+            Game.Tap(d, "EntrarCabana");
+            Game.Fades("SubPuzleCabana");
             New("pantallacabana", g => g.PuzleDedos = g.MedallonCabanaUsado = true);
             d = mk();
             Assert.Equal(Color.white, d.puertacabana.color);
-            Tap(d, "EntrarCabana");
-            Assert.Equal("interiorcabana", Scene());
+            Game.Tap(d, "EntrarCabana");
+            Game.Fades("interiorcabana");
         }
     }
 
@@ -110,19 +102,19 @@ public class CabinTests
             var gc = New("interiorcabana");
             var c = mk();
             Assert.Equal("candado_cerrado", c.GetComponent<tk2dSprite>().CurrentSprite.name);
-            Tap(c, "CogerPuntalanza");
+            Game.Tap(c, "CogerPuntalanza");
             Assert.Empty(Items);
-            Wrong(() => Tap(c, "AbrirCofre"), "abrircofre");
-            Use("Llavecabana", () => Tap(c, "AbrirCofre"));
+            Wrong(() => Game.Tap(c, "AbrirCofre"), "abrircofre");
+            Use("Llavecabana", () => Game.Tap(c, "AbrirCofre"));
             Assert.Equal("candado_abierto", c.GetComponent<tk2dSprite>().CurrentSprite.name);
             Assert.Equal(Color.white, c.puntalanza.color);
             var all = new[] { "cuchillo_inventario", "Punta_lanza_inventario", "pieza_puzle_escena6_inventario" };
-            for (int i = 0; i < 2; i++) { Tap(c, "CogerPuntalanza"); Tap(c, "CogerPiezaDibujo"); }
+            for (int i = 0; i < 2; i++) { Game.Tap(c, "CogerPuntalanza"); Game.Tap(c, "CogerPiezaDibujo"); }
             Assert.Equal(all, Items);
             Open("interiorcabana");
             c = mk();
             Assert.Equal(Color.clear, c.piezadibujo.color);
-            Tap(c, "CogerPuntalanza"); Tap(c, "CogerPiezaDibujo");
+            Game.Tap(c, "CogerPuntalanza"); Game.Tap(c, "CogerPiezaDibujo");
             Assert.Equal(all, Items);
         }
     }
@@ -137,13 +129,13 @@ public class CabinTests
             var c = mk();
             Assert.Equal(Color.white, c.tablas.color);
             var all = new[] { "llave_interior_cabana_inventario", "tablas_arbol_inventario" };
-            for (int i = 0; i < 2; i++) { Tap(c, "CogerPatacabra"); Tap(c, "CogerTablas"); }
+            for (int i = 0; i < 2; i++) { Game.Tap(c, "CogerPatacabra"); Game.Tap(c, "CogerTablas"); }
             Assert.Equal(all, Items);
             Open("interiorcabana");
             c = mk();
             Assert.Equal(Color.clear, c.tablas.color);
             Assert.Equal(Color.clear, Col(c));
-            Tap(c, "CogerPatacabra"); Tap(c, "CogerTablas");
+            Game.Tap(c, "CogerPatacabra"); Game.Tap(c, "CogerTablas");
             Assert.Equal(all, Items);
         }
     }
@@ -156,13 +148,13 @@ public class CabinTests
             var gc = New("pantallaarbol");
             var t = C<ControlTablas>();
             F();
-            Wrong(() => Tap(t, "PonerTablas"), "faltantablas");
-            Use("tablas", () => Tap(t, "PonerTablas"));
+            Wrong(() => Game.Tap(t, "PonerTablas"), "faltantablas");
+            Use("tablas", () => Game.Tap(t, "PonerTablas"));
             Assert.Equal(Color.white, Col(t));
             Assert.True(gc.TablasUsadas);
-            Assert.Equal("pantallaarbol", Scene());
-            Tap(t, "PonerTablas");
-            Assert.Equal("vistaarbol", Scene());
+            Game.Fades("pantallaarbol");
+            Game.Tap(t, "PonerTablas");
+            Game.Fades("vistaarbol");
         }
     }
 
@@ -180,16 +172,16 @@ public class CabinTests
             };
             var gc = New("SubRoca");
             var r = mk();
-            Wrong(() => Tap(r, "UsarPala", r.hueco1.gameObject), "picar");
-            Give("Punta"); Hl();
-            Tap(r, "UsarPala", r.hueco1.gameObject); Tap(r, "UsarPala", r.hueco1.gameObject);
+            Wrong(() => Game.Tap(r, "UsarPala", r.hueco1.gameObject), "picar");
+            Game.Give("Punta"); Hl();
+            Game.Tap(r, "UsarPala", r.hueco1.gameObject); Game.Tap(r, "UsarPala", r.hueco1.gameObject);
             Assert.Equal(1, ES2.Load<int>("huecos"));
             Assert.Equal(2, Game.Inventory.itemsEncontrados);
             gc = Open("SubRoca");
             r = mk();
             Assert.Equal(Color.white, r.hueco1.color);
             Assert.False(r.hueco1.GetComponent<CircleCollider2D>().enabled);
-            Use(null, () => Tap(r, "UsarPala", r.hueco2.gameObject));
+            Use(null, () => Game.Tap(r, "UsarPala", r.hueco2.gameObject));
             Assert.Equal(2, ES2.Load<int>("huecos"));
             Assert.Equal(Color.white, r.hueco2.color);
             Assert.False(r.hueco2.GetComponent<CircleCollider2D>().enabled);
@@ -243,16 +235,16 @@ public class CabinTests
             }).ToArray();
             var on = new HashSet<string>();
             Physics(0.1f, slots, ps, on);
-            Tap(z, "Rail1Control"); Tap(z, "Rail2Control");
+            Game.Tap(z, "Rail1Control"); Game.Tap(z, "Rail2Control");
             Physics(1.3f, slots, ps, on);
             Assert.True(slots[0].GetComponent<Azultest>().azul);
             Assert.False(slots[4].GetComponent<Azultest>().azul);
             Assert.False(gc.PuzleCirculos);
-            Tap(z, "Rail2Control");
+            Game.Tap(z, "Rail2Control");
             Physics(1.3f, slots, ps, on);
             Assert.True(slots[4].GetComponent<Azultest>().azul);
             Assert.True(gc.PuzleCirculos);
-            Assert.Equal("CaminoDerecha", Scene());
+            Game.Fades("CaminoDerecha");
         }
     }
 
@@ -265,19 +257,19 @@ public class CabinTests
             New("CaminoDerecha");
             var p = mk();
             Assert.Equal(Color.clear, p.puertamuro.color);
-            Tap(p, "CogerPalanca2");
+            Game.Tap(p, "CogerPalanca2");
             Assert.Empty(Items);
-            Tap(p, "IraPuzle");
-            Assert.Equal("SubPuzleCirculos", Scene());
+            Game.Tap(p, "IraPuzle");
+            Game.Fades("SubPuzleCirculos");
             New("CaminoDerecha", g => g.PuzleCirculos = true);
             p = mk();
             Assert.Equal(Color.white, p.puertamuro.color);
-            Tap(p, "IraPuzle"); Tap(p, "CogerPalanca2"); Tap(p, "CogerPalanca2");
-            Assert.Equal("CaminoDerecha", Scene());
+            Game.Tap(p, "IraPuzle"); Game.Tap(p, "CogerPalanca2"); Game.Tap(p, "CogerPalanca2");
+            Game.Fades("CaminoDerecha");
             Open("CaminoDerecha");
             p = mk();
             Assert.Equal(Color.clear, Col(p));
-            Tap(p, "CogerPalanca2");
+            Game.Tap(p, "CogerPalanca2");
             Assert.Equal(new[] { "palanca_entrada_templo_inventario" }, Items);
         }
     }
@@ -292,18 +284,18 @@ public class CabinTests
             d.palancaGrafico = S("palanca"); d.puertatemplo = S("puerta");
             F();
             Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
-            Wrong(() => Tap(d, "PonerMedallon"), "faltapalanca");
-            Use("palanca", () => Tap(d, "PonerMedallon"));
+            Wrong(() => Game.Tap(d, "PonerMedallon"), "faltapalanca");
+            Use("palanca", () => Game.Tap(d, "PonerMedallon"));
             Assert.Equal(Color.white, d.palancaGrafico.color);
-            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Game.Tap(d, "PonerMedallon"); Game.Run(2.1f);
             Assert.Equal(492.9f, d.puertatemplo.transform.position.y, 2);
             Assert.Equal("palanca_abierta", d.palancaGrafico.CurrentSprite.name);
-            Tap(d, "PonerMedallon"); Game.Run(2.1f);
+            Game.Tap(d, "PonerMedallon"); Game.Run(2.1f);
             Assert.Equal(63.5f, d.puertatemplo.transform.position.y, 2);
-            Tap(d, "Entrar");
-            Assert.Equal("entradatraseratemploizq", Scene());
-            Tap(d, "PonerMedallon"); Tap(d, "Entrar");
-            Assert.Equal("interiorjugarreta", Scene());
+            Game.Tap(d, "Entrar");
+            Game.Fades("entradatraseratemploizq");
+            Game.Tap(d, "PonerMedallon"); Game.Tap(d, "Entrar");
+            Game.Fades("interiorjugarreta");
             Assert.True(gc.PuertaJugarreta);
         }
     }
@@ -321,17 +313,17 @@ public class CabinTests
             c.rojo = O("rojo", 275, -375); c.azul = O("azul", 437.5f, 133);
             F();
             Assert.Equal(Color.clear, Col(c.lila.transform));
-            Tap(c, "MovePiece", c.Amarilla);
-            Assert.Equal(T("faltapieza"), Game.Scroll);
-            Wrong(() => Tap(c, "MovePiece", c.lila), "faltapieza");
-            Use("piezadibujo", () => Tap(c, "MovePiece", c.lila));
+            Game.Tap(c, "MovePiece", c.Amarilla);
+            Game.Said("faltapieza");
+            Wrong(() => Game.Tap(c, "MovePiece", c.lila), "faltapieza");
+            Use("piezadibujo", () => Game.Tap(c, "MovePiece", c.lila));
             Assert.Equal(Color.white, Col(c.lila.transform));
-            Tap(c, "MovePiece", c.rojo); Game.Run(1.1f);
+            Game.Tap(c, "MovePiece", c.rojo); Game.Run(1.1f);
             Assert.Equal(275f, c.rojo.transform.position.x);
-            Tap(c, "MovePiece", c.Amarilla); Game.Run(1.1f);
+            Game.Tap(c, "MovePiece", c.Amarilla); Game.Run(1.1f);
             Assert.False(gc.PuzleDibujo);
-            Tap(c, "MovePiece", c.lila);
-            Assert.Equal("interiorjugarreta", Scene(2.5f));
+            Game.Tap(c, "MovePiece", c.lila);
+            Game.Fades("interiorjugarreta", 2.5f);
             Assert.True(gc.PuzleDibujo);
         }
     }
@@ -353,18 +345,18 @@ public class CabinTests
             var gc = New("interiorjugarreta");
             var j = mk();
             Assert.Equal(Color.white, j.puerta2.color);
-            Tap(j, "Salir"); Tap(j, "Salir2");
-            Assert.Equal("interiorjugarreta", Scene());
+            Game.Tap(j, "Salir"); Game.Tap(j, "Salir2");
+            Game.Fades("interiorjugarreta");
             Assert.True(gc.pista7);
             Assert.Equal(new List<string> { "Libro_pista_puzle_monedas_escena20" }, gc.nombrePistas);
             New("interiorjugarreta", g => g.PuertaJugarreta = g.PuzleDibujo = true);
             j = mk();
             Assert.Equal(Color.clear, j.puerta.color);
-            Tap(j, "Salir");
-            Assert.Equal("entradatraseratemploizq", Scene());
+            Game.Tap(j, "Salir");
+            Game.Fades("entradatraseratemploizq");
             Open("interiorjugarreta");
-            Tap(mk(), "Salir2");
-            Assert.Equal("CaminoIzq", Scene());
+            Game.Tap(mk(), "Salir2");
+            Game.Fades("CaminoIzq");
         }
     }
 
@@ -377,15 +369,15 @@ public class CabinTests
             New("CaminoIzq");
             var m = mk();
             Assert.Equal(Color.clear, m.puerta2.color);
-            Tap(m, "Entrar");
-            Assert.Equal(T("puertajuga"), Game.Scroll);
-            Assert.Equal("CaminoIzq", Scene());
+            Game.Tap(m, "Entrar");
+            Game.Said("puertajuga");
+            Game.Fades("CaminoIzq");
             New("CaminoIzq", g => g.Medallon1Usado = g.PuzleDibujo = true);
             m = mk();
             Assert.Equal(Color.white, m.puerta.color);
             Assert.Equal(Color.white, m.puerta2.color);
-            Tap(m, "Entrar");
-            Assert.Equal("interiorjugarreta", Scene());
+            Game.Tap(m, "Entrar");
+            Game.Fades("interiorjugarreta");
         }
     }
 }

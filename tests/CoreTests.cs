@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using I2.Loc;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +9,6 @@ public abstract class CoreTest
     protected static GameController P(string s = "EntradaCasa") { var g = Game.Play(s); Game.Run(1.5f); return g; }
     protected static GameObject Mk(string n, Transform p = null) { return SceneObjects.Make(n, "Untagged", p); }
     protected static T Add<T>(string n) where T : Component, new() { return Mk(n).AddComponent<T>(); }
-    protected static string T(string k) { return LocalizationManager.GetTermTranslation(k); }
     protected static string Scene { get { return Application.loadedLevelName; } }
     protected static void Go(Component c, string h, float s = 2f) { Game.Tap(c.gameObject, h); Game.Run(s); }
     protected static FieldInfo[] Flags = typeof(GameController).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => f.FieldType == typeof(bool)).ToArray();
@@ -142,7 +140,7 @@ public class GuideTests : CoreTest
         Add<SacarPersonaje>("sp"); Game.Run(.02f);
         var p = GameObject.Find("Personaje").transform;
         Assert.Equal(80, p.localPosition.y);
-        Assert.Equal(T("Guide1"), GameObject.Find("pista").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Equal(Game.Term("Guide1"), Game.Guide);
         for (int i = 1; i <= 9; i++)
         {
             var c = Add<CloseGuide>("cg"); c.keyname = "Guide" + i; Game.Run(.02f);
@@ -156,7 +154,7 @@ public class GuideTests : CoreTest
         Add<SacarPersonaje>("sp"); Game.Run(.02f);
         Assert.Equal(2500, GameObject.Find("Personaje").transform.localPosition.y);
         Add<prefincontrol>("pf"); Game.Run(.02f);
-        Assert.Equal(T("prefin"), GameObject.Find("pista").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Equal(Game.Term("prefin"), Game.Guide);
     }
 }
 
@@ -230,8 +228,8 @@ public class MainMenuTests : CoreTest
         int ads = GoogleMobileAd.initCount;
         var m = Menu();
         Assert.Equal(ads + 1, GoogleMobileAd.initCount);
-        Assert.Equal(T("Start"), m.textBotonStart.text);
-        Assert.Equal(T("Start"), m.shadowBotonStart.text);
+        Assert.Equal(Game.Term("Start"), m.textBotonStart.text);
+        Assert.Equal(Game.Term("Start"), m.shadowBotonStart.text);
         Go(m, "Options", .6f);
         Assert.True(ControlMenu.optionsOnFire);
         Assert.Equal(0, m.panelOptions.transform.position.y);
@@ -243,7 +241,7 @@ public class MainMenuTests : CoreTest
         gc.historia = true; gc.SaveGameStatus();
         Application.LoadLevel("Escenadoscaminos"); Game.Run(.1f);
         P("Menu"); m = Menu();
-        Assert.Equal(T("Continue"), m.shadowBotonStart.text);
+        Assert.Equal(Game.Term("Continue"), m.shadowBotonStart.text);
         Go(m, "ButtonStart", .1f);
         Assert.Equal("Escenadoscaminos", Scene);
         P("Menu"); m = Menu();
@@ -287,10 +285,10 @@ public class OptionsTests : CoreTest
         ES2.Save(3, "s1"); ES2.Save(1, "h1");
         PlayerPrefs.SetInt("current", 2); PlayerPrefs.SetInt("fading", 1);
         var o = Opts();
-        Assert.Equal(T("Continue"), o.cm.textBotonStart.text);
+        Assert.Equal(Game.Term("Continue"), o.cm.textBotonStart.text);
         o.SendMessage("ResetGame");
-        Assert.Equal(T("resetcomplete"), o.resetText.text);
-        Assert.Equal(T("Start"), o.cm.textBotonStart.text);
+        Assert.Equal(Game.Term("resetcomplete"), o.resetText.text);
+        Assert.Equal(Game.Term("Start"), o.cm.textBotonStart.text);
         Assert.False(ES2.Exists("s1") || ES2.Exists("h1") || PlayerPrefs.HasKey("current") || PlayerPrefs.HasKey("fading"));
         Assert.False(iv.Resplandor.enabled);
         Game.Restart(); gc = Game.Play("Menu"); iv = Game.Inventory;
@@ -420,14 +418,14 @@ public class HintsScreenTests : CoreTest
         pc.textos = go.AddComponent<tk2dTextMesh>();
         go.AddComponent<CerrarPistas>();
         go.SetActive(true); Game.Run(.02f);
-        Assert.Equal(T("pistaoculta"), pc.textos.text);
+        Assert.Equal(Game.Term("pistaoculta"), pc.textos.text);
         foreach (var (set, term) in new (System.Action, string)[] {
             (() => { }, "0"), (() => gc.Cuchillo = gc.Ramas = true, "1"),
             (() => gc.PataCabra = gc.PuertaAvion = true, "2"), (() => gc.Medallon1Usado = true, "0") })
         {
             set();
             pc.SendMessage("Desbloquear");
-            Assert.Equal(T(term), pc.textos.text);
+            Assert.Equal(Game.Term(term), pc.textos.text);
         }
         Go(pc, "Cerrar", .1f);
         Assert.Equal("EscenaCuchillo", Scene);
@@ -568,19 +566,18 @@ public class GenericPiecesTests : CoreTest
         Assert.False(r.enabled);
         Assert.Equal("knife", Game.Scroll);
         st.SendMessage("showText");
-        Assert.Equal(T("prefin"), Game.Scroll);
+        Game.Said("prefin");
         Assert.Equal(Color.clear, o.puerta.color);
         Go(d.transform, "FuncionAbrir", 0);
         Assert.Equal("locked", Game.Scroll);
         Assert.Same(o.audios[1], a.clip);
         iv.AddItems(Mk("Medallon")); iv.ActivateObject();
         Go(d.transform, "FuncionAbrir", 0);
-        Assert.Contains(Game.Scroll, new[] { T("rnd1"), T("rn2"), T("rnd3") });
+        Assert.Contains(Game.Scroll, new[] { Game.Term("rnd1"), Game.Term("rn2"), Game.Term("rnd3") });
         iv.SelectObject();
         Go(d.transform, "FuncionAbrir", 0);
         Assert.Equal("Medallon_inventario", iv.items[iv.CurrentSelected].name);
-        Assert.Equal(new[] { 1, 1, 2 }, new[] { iv.itemsEncontrados, iv.CurrentSelected, iv.items.Count });
-        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
+        Game.Used(1);
         Assert.Equal(Color.white, o.puerta.color);
         Assert.Same(o.audios[0], a.clip);
         Go(d.transform, "FuncionAbrir");

@@ -1,5 +1,3 @@
-using System.Linq;
-using I2.Loc;
 using UnityEngine;
 using Xunit;
 
@@ -10,25 +8,12 @@ public abstract class Dark
     protected static string Last { get { return Iv.items[Iv.items.Count - 1].name; } }
     protected static void New(string scene) { Game.NewGame(); gc = Game.Play(scene); }
     protected static void Reload(string scene) { gc = Game.Play(scene); }
-    protected static GameObject Obj(string name, string tag = "Untagged")
-    {
-        var g = SceneObjects.Make(name, tag);
-        g.AddComponent<tk2dSprite>(); g.AddComponent<tk2dUIItem>(); g.AddComponent<AudioSource>();
-        return g;
-    }
-    protected static tk2dSprite Spr(string name) { return Obj(name).GetComponent<tk2dSprite>(); }
     protected static Color Col(Component c) { return c.GetComponent<tk2dSprite>().color; }
-    protected static void Tap(Component c, string h, GameObject item = null)
-    {
-        c.SendMessage(h, (item ?? c.gameObject).GetComponent<tk2dUIItem>());
-    }
     protected static void Go(Component c, string h, string scene)
     {
-        Tap(c, h);
-        Game.Run(2f);
-        Assert.Equal(scene, Application.loadedLevelName);
+        Game.Tap(c, h);
+        Game.Fades(scene);
     }
-    protected static void Term(string t) { Assert.Equal(LocalizationManager.GetTermTranslation(t), Game.Scroll); }
     protected static void Got(int n, string item)
     {
         Assert.Equal(n, Iv.itemsEncontrados);
@@ -37,7 +22,7 @@ public abstract class Dark
     protected static void Guide(string t)
     {
         Assert.Equal(80, GameObject.Find("Personaje").transform.localPosition.y);
-        Assert.Equal(LocalizationManager.GetTermTranslation(t), GameObject.Find("pista").GetComponent<TMPro.TextMeshPro>().text);
+        Assert.Equal(Game.Term(t), Game.Guide);
     }
 }
 
@@ -48,9 +33,9 @@ public class MiniSpritesTests : Dark
     {
         New("vistaplataforma");
         gc.PuzleVistas = gc.PuzleOjos = true;
-        var m = Obj("mini");
+        var m = Game.Object("mini");
         var c = m.AddComponent<Controlminisprite>();
-        c.miniOjos = Spr("ojos");
+        c.miniOjos = Game.Sprite("ojos");
         Game.Run(1.5f);
         Assert.Equal(Color.white, Col(c));
         Assert.Equal(Color.clear, c.miniOjos.color);
@@ -65,10 +50,10 @@ public class SeaPieceTilesTests : Dark
     static Puzzle1Logic2 Build()
     {
         var p = SceneObjects.Make("logic").AddComponent<Puzzle1Logic2>();
-        for (int i = 0; i < 4; i++) Obj("t" + i, "pieces");
-        p.izq = Obj("izq");
-        p.dcha = Obj("dcha");
-        p.mar = Spr("mar");
+        for (int i = 0; i < 4; i++) Game.Object("t" + i, "pieces");
+        p.izq = Game.Object("izq");
+        p.dcha = Game.Object("dcha");
+        p.mar = Game.Sprite("mar");
         Game.Run(0.1f);
         return p;
     }
@@ -79,21 +64,21 @@ public class SeaPieceTilesTests : Dark
         New("SubLogic");
         var p = Build();
         foreach (var t in p.pieces)
-            do Tap(p, "ControlPieza", t);
+            do Game.Tap(p, "ControlPieza", t);
             while (System.Math.Round(t.transform.localEulerAngles.z) % 360 != 0);
         Assert.True(gc.PuzleCuadro);
-        Tap(p, "CogerMar");
+        Game.Tap(p, "CogerMar");
         Assert.Equal(0, Iv.itemsEncontrados);
         Game.Run(1.2f);
         Assert.Equal(-190, p.izq.transform.position.x);
         Assert.Equal(190, p.dcha.transform.position.x);
-        Tap(p, "CogerMar");
-        Tap(p, "CogerMar");
+        Game.Tap(p, "CogerMar");
+        Game.Tap(p, "CogerMar");
         Got(1, "pieza_mar_inventario");
         Assert.Equal(Color.clear, p.mar.color);
         Reload("SubLogic");
         p = Build();
-        Tap(p, "CogerMar");
+        Game.Tap(p, "CogerMar");
         Got(1, "pieza_mar_inventario");
         Assert.Equal(Color.clear, p.mar.color);
     }
@@ -106,7 +91,7 @@ public class SolvedMarkerTests : Dark
     {
         New("Escenadoscaminos");
         gc.PuzleMemory = true;
-        var m = Obj("mini").AddComponent<minipuzleresuelto>();
+        var m = Game.Object("mini").AddComponent<minipuzleresuelto>();
         Game.Run(1.5f);
         Assert.Equal(Color.white, Col(m));
         Go(m, "iraPuzle", "Escenadoscaminos");
@@ -119,15 +104,15 @@ public class SymbolsGateTests : Dark
 {
     static PuzleCartel Build()
     {
-        var p = Obj("cartel").AddComponent<PuzleCartel>();
+        var p = Game.Object("cartel").AddComponent<PuzleCartel>();
         for (int i = 1; i <= 8; i++)
         {
-            var s = Obj("Pieza" + i, "pieces2").GetComponent<tk2dSprite>();
+            var s = Game.Object("Pieza" + i, "pieces2").GetComponent<tk2dSprite>();
             s.SetSprite("boton_1");
             typeof(PuzleCartel).GetField("p" + i).SetValue(p, s);
         }
-        p.reja = Obj("reja");
-        p.tierra = Spr("tierra");
+        p.reja = Game.Object("reja");
+        p.tierra = Game.Sprite("tierra");
         Game.Run(0.1f);
         return p;
     }
@@ -138,17 +123,17 @@ public class SymbolsGateTests : Dark
         New("SubCartel");
         var p = Build();
         for (int i = 0; i < 8; i++)
-            for (int k = 0; k < (i < 4 ? 2 * i : 2 * i - 7); k++) Tap(p, "ControlPieza", p.pieces[i]);
+            for (int k = 0; k < (i < 4 ? 2 * i : 2 * i - 7); k++) Game.Tap(p, "ControlPieza", p.pieces[i]);
         Assert.Equal("boton_8", p.p8.CurrentSprite.name);
         Assert.True(gc.PuzleReja);
         Game.Run(1.2f);
         Assert.Equal(-390, p.reja.transform.position.x);
-        Tap(p, "CogerTierra");
-        Tap(p, "CogerTierra");
+        Game.Tap(p, "CogerTierra");
+        Game.Tap(p, "CogerTierra");
         Got(1, "pieza_tierra_inventario");
         Reload("SubCartel");
         p = Build();
-        Tap(p, "CogerTierra");
+        Game.Tap(p, "CogerTierra");
         Got(1, "pieza_tierra_inventario");
         Assert.Equal(Color.clear, p.tierra.color);
     }
@@ -158,7 +143,7 @@ public class FinalTempleDoorsTests : Dark
 {
     static controlpuertas Build()
     {
-        var d = Obj("puertas").AddComponent<controlpuertas>();
+        var d = Game.Object("puertas").AddComponent<controlpuertas>();
         Game.Run(1.5f);
         return d;
     }
@@ -186,11 +171,11 @@ public class LatchesAirStoneTests : Dark
 {
     static Controlpestillos Build()
     {
-        var c = Obj("aire").AddComponent<Controlpestillos>();
-        c.circulo = Obj("circulo");
+        var c = Game.Object("aire").AddComponent<Controlpestillos>();
+        c.circulo = Game.Object("circulo");
         for (int i = 1; i <= 8; i++)
         {
-            var l = Obj("p" + i, "pestillos");
+            var l = Game.Object("p" + i, "pestillos");
             l.transform.position = new Vector3(i, 0, 0);
             var q = l.AddComponent<QuenumeroPestillo>();
             q.myNumber = i;
@@ -207,22 +192,22 @@ public class LatchesAirStoneTests : Dark
     {
         New("Submuro");
         var c = Build();
-        Tap(c, "ControlPieza", L(2));
-        Tap(c, "ControlPieza", L(1));
+        Game.Tap(c, "ControlPieza", L(2));
+        Game.Tap(c, "ControlPieza", L(1));
         Game.Run(0.6f);
         Assert.Equal(new Vector3(2, 0, 0), L(2).transform.position);
-        foreach (int n in new[] { 2, 5, 7, 1, 4, 6, 3, 8 }) Tap(c, "ControlPieza", L(n));
+        foreach (int n in new[] { 2, 5, 7, 1, 4, 6, 3, 8 }) Game.Tap(c, "ControlPieza", L(n));
         Game.Run(1.2f);
         Assert.True(gc.PuzlePestillos);
         Assert.Equal(-545, c.circulo.transform.position.x);
         Assert.Equal(new Vector3(3, 5, 0), L(3).transform.position);
         Assert.Equal(1, c.circulo.GetComponent<AudioSource>().plays);
-        Tap(c, "CogerAire");
-        Tap(c, "CogerAire");
+        Game.Tap(c, "CogerAire");
+        Game.Tap(c, "CogerAire");
         Got(1, "piedra_aire_inventario");
         Reload("Submuro");
         c = Build();
-        Tap(c, "CogerAire");
+        Game.Tap(c, "CogerAire");
         Got(1, "piedra_aire_inventario");
         Assert.Equal(Color.clear, Col(c));
         Assert.Equal(new Vector3(8, 5, 0), L(8).transform.position);
@@ -233,7 +218,7 @@ public class FirePieceTests : Dark
 {
     static Cogerelemento Build()
     {
-        var f = Obj("fuego").AddComponent<Cogerelemento>();
+        var f = Game.Object("fuego").AddComponent<Cogerelemento>();
         Game.Run(0.1f);
         return f;
     }
@@ -244,20 +229,20 @@ public class FirePieceTests : Dark
         New("hab1izqfinal");
         var f = Build();
         Assert.Equal(Color.clear, Col(f));
-        Tap(f, "Piezafuego");
+        Game.Tap(f, "Piezafuego");
         Assert.Equal(0, Iv.itemsEncontrados);
         gc.SystemDark = true;
         gc.SaveGameStatus();
         Reload("hab1izqfinal");
         f = Build();
         Assert.Equal(Color.white, Col(f));
-        Tap(f, "Piezafuego");
-        Tap(f, "Piezafuego");
+        Game.Tap(f, "Piezafuego");
+        Game.Tap(f, "Piezafuego");
         Got(1, "pieza_fuego_inventario");
         Assert.Equal(Color.clear, Col(f));
         Reload("hab1izqfinal");
         f = Build();
-        Tap(f, "Piezafuego");
+        Game.Tap(f, "Piezafuego");
         Got(1, "pieza_fuego_inventario");
         Assert.Equal(Color.clear, Col(f));
     }
@@ -269,37 +254,33 @@ public class ElementsShrineTests : Dark
     public void FourElementsPlacedThenButtonFadesIn()
     {
         New("Subelementos");
-        var p = Obj("altar").AddComponent<PonerElementos>();
-        p.agua = Spr("a1");
-        p.tierra = Spr("a2");
-        p.fuego = Spr("a3");
-        p.aire = Spr("a4");
+        var p = Game.Object("altar").AddComponent<PonerElementos>();
+        p.agua = Game.Sprite("a1");
+        p.tierra = Game.Sprite("a2");
+        p.fuego = Game.Sprite("a3");
+        p.aire = Game.Sprite("a4");
         Game.Run(1.5f);
-        Tap(p, "PulsarBoton");
-        Term("aunno");
-        Tap(p, "PonerAgua");
-        Term("faltaelementos");
-        foreach (var n in new[] { "mar", "tierra", "fuego", "aire" }) Iv.AddItems(SceneObjects.Make(n));
+        Game.Tap(p, "PulsarBoton");
+        Game.Said("aunno");
+        Game.Tap(p, "PonerAgua");
+        Game.Said("faltaelementos");
+        foreach (var n in new[] { "mar", "tierra", "fuego", "aire" }) Game.Give(n);
         Iv.ActivateObject();
-        Tap(p, "PonerAgua");
-        Assert.Contains(Game.Scroll, new[] { "rnd1", "rn2", "rnd3" }.Select(t => LocalizationManager.GetTermTranslation(t)));
-        Assert.False(Iv.activateHighLight);
+        Game.Tap(p, "PonerAgua");
+        Game.SaidWrong();
         Assert.Equal(4, Iv.itemsEncontrados);
         foreach (var h in new[] { "PonerAire", "PonerFuego", "PonerTierra", "PonerAgua" })
         {
             int n = Iv.itemsEncontrados;
             Iv.ActivateObject();
-            Tap(p, h);
-            Assert.Equal(n - 1, Iv.itemsEncontrados);
-            Assert.Equal(n - 1, Iv.CurrentSelected);
-            Assert.False(Iv.activateHighLight || Iv.Resplandor.enabled);
+            Game.Tap(p, h);
+            Game.Used(n - 1);
         }
         Assert.True(gc.PiezaMarUsada && gc.PiezaTierraUsada && gc.PiezaFuegoUsada && gc.PiedraAireUsada);
         Assert.All(new[] { p.agua, p.tierra, p.fuego, p.aire }, s => Assert.Equal(Color.white, s.color));
-        Tap(p, "PulsarBoton");
+        Game.Tap(p, "PulsarBoton");
         Assert.True(gc.FullElement);
-        Game.Run(3f);
-        Assert.Equal("dentrotemplofinal", Application.loadedLevelName);
+        Game.Fades("dentrotemplofinal", 3f);
     }
 }
 
@@ -309,13 +290,12 @@ public class FinalDoorTests : Dark
     public void OpensOnceAllElementsAreIn()
     {
         New("dentrotemplofinal");
-        var d = Obj("puerta").AddComponent<Controldentrofinal>();
+        var d = Game.Object("puerta").AddComponent<Controldentrofinal>();
         Game.Run(1.5f);
         Assert.Equal(Color.white, Col(d));
-        Tap(d, "CambiardeEscena");
-        Term("puertafinal");
-        Game.Run(2f);
-        Assert.Equal("dentrotemplofinal", Application.loadedLevelName);
+        Game.Tap(d, "CambiardeEscena");
+        Game.Said("puertafinal");
+        Game.Fades("dentrotemplofinal");
         gc.FullElement = true;
         Go(d, "CambiardeEscena", "habfinal");
     }
@@ -325,8 +305,8 @@ public class CoffinViewTests : Dark
 {
     static controlminis Build()
     {
-        var c = Obj("ataud").AddComponent<controlminis>();
-        c.abiertoAtaud = Spr("abierto");
+        var c = Game.Object("ataud").AddComponent<controlminis>();
+        c.abiertoAtaud = Game.Sprite("abierto");
         Game.Run(1.5f);
         return c;
     }
@@ -356,29 +336,28 @@ public class CoffinLatchesTests : Dark
     public void LatchPatternOpensTheCoffin()
     {
         New("SubAtaud");
-        var c = Obj("ataud").AddComponent<Controlataud>();
-        c.background = Obj("fondoataud");
+        var c = Game.Object("ataud").AddComponent<Controlataud>();
+        c.background = Game.Object("fondoataud");
         for (int i = 1; i <= 8; i++)
         {
-            var g = Obj(i < 5 ? "izquierda" : "derecha", "pestillosataud");
+            var g = Game.Object(i < 5 ? "izquierda" : "derecha", "pestillosataud");
             g.transform.position = new Vector3(i < 5 ? -486.5f : 485, i, 0);
             g.AddComponent<Abiertocerrado>().quiensoy = i;
         }
         Game.Run(1.5f);
         var l = GameObject.FindGameObjectsWithTag("pestillosataud");
-        Tap(c, "Control", l[0]);
+        Game.Tap(c, "Control", l[0]);
         Game.Run(0.6f);
         Assert.Equal(-374.5f, l[0].transform.position.x);
-        Tap(c, "Control", l[0]);
+        Game.Tap(c, "Control", l[0]);
         Game.Run(0.6f);
         Assert.Equal(-486.5f, l[0].transform.position.x);
-        foreach (int i in new[] { 1, 2, 4, 5, 7 }) Tap(c, "Control", l[i]);
+        foreach (int i in new[] { 1, 2, 4, 5, 7 }) Game.Tap(c, "Control", l[i]);
         Assert.True(gc.PuzleAtaud);
         Assert.Equal(1, c.background.GetComponent<AudioSource>().plays);
         Game.Run(0.6f);
         Assert.Equal(362, l[7].transform.position.x);
-        Game.Run(3.5f);
-        Assert.Equal("habfinal", Application.loadedLevelName);
+        Game.Fades("habfinal", 3.5f);
     }
 }
 
@@ -388,14 +367,13 @@ public class TheEndTests : Dark
     public void GuideThenDropsHighlightAndFadesToPrefinal()
     {
         New("SubintAtaud");
-        Iv.AddItems(SceneObjects.Make("aire"));
+        Game.Give("aire");
         Iv.ActivateObject();
-        var f = Obj("fin").AddComponent<final>();
+        var f = Game.Object("fin").AddComponent<final>();
         Game.Run(1.5f);
         Guide("Guide9");
-        Tap(f, "Change");
+        Game.Tap(f, "Change");
         Assert.False(Iv.activateHighLight || Iv.Resplandor.enabled);
-        Game.Run(2f);
-        Assert.Equal("prefinal", Application.loadedLevelName);
+        Game.Fades("prefinal");
     }
 }

@@ -2,39 +2,23 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using L = I2.Loc.LocalizationManager;
 
 public class HouseTemple
 {
-    protected static GameObject O(string n, string tag = "Untagged")
-    {
-        var g = SceneObjects.Make(n, tag);
-        g.AddComponent<tk2dSprite>(); g.AddComponent<AudioSource>(); g.AddComponent<tk2dUIItem>();
-        return g;
-    }
     // A scripted object as a scene wakes it: inspector values first, then Awake.
     protected static T S<T>(string n, Action<T> set) where T : MonoBehaviour, new()
     {
-        var g = O(n); g.SetActive(false); var c = g.AddComponent<T>(); set(c); g.SetActive(true);
+        var g = Game.Object(n); g.SetActive(false); var c = g.AddComponent<T>(); set(c); g.SetActive(true);
         return c;
     }
     protected static void F(object o, string f, object v) { o.GetType().GetField(f).SetValue(o, v); }
     protected static tk2dSprite Sp(GameObject g) { return g.GetComponent<tk2dSprite>(); }
     protected static Color C(GameObject g) { return Sp(g).color; }
     protected static Color C(Component c) { return C(c.gameObject); }
-    protected static string T(string t) { return L.GetTermTranslation(t); }
-    protected static string Pista { get { return GameObject.Find("pista").GetComponent<TMPro.TextMeshPro>().text; } }
-    protected static void Tp(Component c, string h) { Game.Tap(c.gameObject, h); }
     // A tap on a named item whose message goes to the puzzle's script.
     protected static void Press(Component c, string h, string item)
     {
-        c.SendMessage(h, (GameObject.Find(item) ?? O(item)).GetComponent<tk2dUIItem>());
-    }
-    protected static void Give(string n) { Game.Inventory.AddItems(SceneObjects.Make(n)); }
-    protected static void Fades(string scene, float t = 2f)
-    {
-        Game.Run(t);
-        Assert.Equal(scene, Application.loadedLevelName);
+        Game.Tap(c, h, GameObject.Find(item) ?? Game.Object(item));
     }
     protected static void Has(string sprite)
     {
@@ -46,13 +30,11 @@ public class HouseTemple
     {
         var iv = Game.Inventory;
         tap();
-        Assert.Equal(T(term), Game.Scroll);
-        Give(wrong); iv.ActivateObject(); tap();
-        Assert.Contains(Game.Scroll, new[] { "rnd1", "rn2", "rnd3" }.Select(T));
-        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
-        Give(right); iv.ActivateObject(); tap();
-        Assert.Equal(new[] { 1, 1, 2 }, new[] { iv.itemsEncontrados, iv.CurrentSelected, iv.items.Count });
-        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
+        Game.Said(term);
+        Game.Give(wrong); iv.ActivateObject(); tap();
+        Game.SaidWrong();
+        Game.Give(right); iv.ActivateObject(); tap();
+        Game.Used(1);
     }
     // A pickup, tapped twice, then again after a restart.
     protected static void Once<P>(string scene, string name, string h, string sprite, Func<GameController, bool> flag) where P : MonoBehaviour, new()
@@ -61,10 +43,10 @@ public class HouseTemple
         for (int i = 0; i < 2; i++)
         {
             var gc = Game.Play(scene);
-            var g = O(name); var p = g.AddComponent<P>();
+            var g = Game.Object(name); var p = g.AddComponent<P>();
             Game.Run(.1f);
             Assert.Equal(i == 0 ? Color.white : Color.clear, C(p));
-            Tp(p, h); Tp(p, h);
+            Game.Tap(p, h); Game.Tap(p, h);
             Assert.True(flag(gc));
             Assert.Equal(Color.clear, C(p));
             Has(sprite);
@@ -86,10 +68,10 @@ public class BranchesTests : HouseTemple
         var r = S<CortarRamas>("ramas", c => { c.clave = "cuchillo_inventario"; c.scene = "EscenaCuchillo"; });
         Game.Run(1.5f);
         Assert.Equal("ramas_puestas", Sp(r.gameObject).CurrentSprite.name);
-        Use(() => Tp(r, "FuncionAbrir"), "ramas", "cuchillo", "Patacabra");
+        Use(() => Game.Tap(r, "FuncionAbrir"), "ramas", "cuchillo", "Patacabra");
         Assert.True(gc.Ramas);
         Assert.Equal("ramas_cortadas", Sp(r.gameObject).CurrentSprite.name);
-        Tp(r, "FuncionAbrir"); Fades("EscenaCuchillo");
+        Game.Tap(r, "FuncionAbrir"); Game.Fades("EscenaCuchillo");
     }
 }
 
@@ -109,12 +91,12 @@ public class PlaneDoorTests : HouseTemple
         var a = d.GetComponent<AudioSource>();
         Game.Run(1.5f);
         Assert.Equal(Color.clear, C(d));
-        Tp(d, "FuncionAbrir");
+        Game.Tap(d, "FuncionAbrir");
         Assert.Same(clips[1], a.clip); Assert.Equal(1, a.plays);
-        Use(() => Tp(d, "FuncionAbrir"), "puertaavion", "Patacabra");
+        Use(() => Game.Tap(d, "FuncionAbrir"), "puertaavion", "Patacabra");
         Assert.True(gc.PuertaAvion);
         Assert.Equal(Color.white, C(d)); Assert.Same(clips[0], a.clip);
-        Tp(d, "FuncionAbrir"); Fades("interioravion");
+        Game.Tap(d, "FuncionAbrir"); Game.Fades("interioravion");
     }
 }
 
@@ -126,21 +108,21 @@ public class PlaneInteriorTests : HouseTemple
         ControlInteriorAvion p = null; GameObject door = null;
         Action build = () =>
         {
-            door = O("puerta");
+            door = Game.Object("puerta");
             p = S<ControlInteriorAvion>("prismaticos", c => c.puerta = Sp(door));
             Game.Run(1.5f);
-            Assert.Equal(T("Guide3"), Pista);
+            Assert.Equal(Game.Term("Guide3"), Game.Guide);
         };
         Game.NewGame(); var gc = Game.Play("interioravion"); build();
         Assert.Equal(Color.clear, C(p)); Assert.Equal(Color.clear, C(door));
-        Tp(p, "CogerPatacabra"); Fades("SubPuzleAvion");
+        Game.Tap(p, "CogerPatacabra"); Game.Fades("SubPuzleAvion");
         gc.PuzleCordenadas = true; gc.SaveGameStatus();
         gc = Game.Play("interioravion"); build();
         Assert.Equal(Color.white, C(p)); Assert.Equal(Color.white, C(door));
-        Tp(p, "CogerPatacabra"); Tp(p, "CogerPatacabra");
+        Game.Tap(p, "CogerPatacabra"); Game.Tap(p, "CogerPatacabra");
         Has("prismaticos_inventario");
         Assert.True(gc.Prismaticos); Assert.Equal(Color.clear, C(p));
-        Game.Run(2); Assert.Equal("interioravion", Application.loadedLevelName);
+        Game.Fades("interioravion");
     }
 }
 
@@ -152,7 +134,7 @@ public class DialsTests : HouseTemple
         var d = new tk2dSprite[6]; ControlPuzleAvion pz = null;
         Action build = () =>
         {
-            pz = S<ControlPuzleAvion>("puzle", c => { for (int i = 0; i < 6; i++) F(c, (i < 3 ? "sup" : "baj") + (i % 3 + 1), d[i] = Sp(O("d" + i))); });
+            pz = S<ControlPuzleAvion>("puzle", c => { for (int i = 0; i < 6; i++) F(c, (i < 3 ? "sup" : "baj") + (i % 3 + 1), d[i] = Sp(Game.Object("d" + i))); });
             Game.Run(1.5f);
         };
         Game.NewGame(); var gc = Game.Play("SubPuzleAvion"); build();
@@ -165,7 +147,7 @@ public class DialsTests : HouseTemple
         Assert.True(gc.PuzleCordenadas);
         Assert.Equal("20 42 35.563 89 5 39.615", string.Join(" ", d.Select(x => x.CurrentSprite.name)));
         Assert.Equal(5, ES2.Load<int>("b3"));
-        Fades("interioravion");
+        Game.Fades("interioravion");
     }
 }
 
@@ -175,17 +157,17 @@ public class PlatformTilesTests : HouseTemple
     public void TilesShowMedallionTakenOnce()
     {
         Game.NewGame(); var gc = Game.Play("SubPuzleVistaPlataforma");
-        var m = O("Medallon"); var door = O("puerta");
+        var m = Game.Object("Medallon"); var door = Game.Object("puerta");
         var pz = S<puzleVistaPlataforma>("puzle", c =>
         {
             c.medallon = Sp(m); c.puerta = Sp(door);
-            for (int i = 1; i <= 12; i++) F(c, "s" + i, Sp(O("Pieza" + i)));
+            for (int i = 1; i <= 12; i++) F(c, "s" + i, Sp(Game.Object("Pieza" + i)));
         });
         Game.Run(1.5f);
         foreach (var n in new[] { 1, 4, 5, 7, 9, 10, 12 }) Press(pz, "ControlPuzle", "Pieza" + n);
         Game.Run(.1f);
         Assert.Equal("pieza_1", Sp(GameObject.Find("Pieza1")).CurrentSprite.name);
-        Tp(pz, "CogerMedallon");
+        Game.Tap(pz, "CogerMedallon");
         Assert.False(gc.PuzleVistas); Assert.Equal(0, Game.Inventory.itemsEncontrados); Assert.Equal(Color.clear, C(door));
         Press(pz, "ControlPuzle", "Pieza1"); Game.Run(.1f);
         Assert.Equal("pieza_sin_pulsar_1", Sp(GameObject.Find("Pieza1")).CurrentSprite.name);
@@ -193,7 +175,7 @@ public class PlatformTilesTests : HouseTemple
         Assert.Equal(Color.white, C(door)); Assert.Equal(Color.white, C(m));
         Press(pz, "ControlPuzle", "Pieza2");
         Assert.Null(Sp(GameObject.Find("Pieza2")).CurrentSprite.name);
-        Tp(pz, "CogerMedallon"); Tp(pz, "CogerMedallon");
+        Game.Tap(pz, "CogerMedallon"); Game.Tap(pz, "CogerMedallon");
         Has("Medallon_inventario");
         Assert.True(gc.Medallon1); Assert.Equal(Color.clear, C(m));
     }
@@ -205,16 +187,16 @@ public class TempleMedallionTests : HouseTemple
     public void MedallionOpensTemple()
     {
         Game.NewGame(); var gc = Game.Play("SubPuertatemploizq");
-        var door = O("puerta");
+        var door = Game.Object("puerta");
         var m = S<ponerMedallon>("medallon", c => c.puerta = Sp(door));
         Game.Run(1.5f);
         Assert.Equal(Color.clear, C(door));
-        Tp(m, "EntratTemplo");
-        Assert.Equal(T("puertatemplo"), Game.Scroll);
-        Use(() => Tp(m, "PonerMedallon"), "faltamedallon", "Medallon");
+        Game.Tap(m, "EntratTemplo");
+        Game.Said("puertatemplo");
+        Use(() => Game.Tap(m, "PonerMedallon"), "faltamedallon", "Medallon");
         Assert.True(gc.Medallon1Usado);
         Assert.Equal(Color.white, C(door)); Assert.Equal(Color.white, C(m));
-        Tp(m, "EntratTemplo"); Fades("InteriorTemploIZQ");
+        Game.Tap(m, "EntratTemplo"); Game.Fades("InteriorTemploIZQ");
     }
 }
 
@@ -226,20 +208,20 @@ public class TempleInteriorTests : HouseTemple
         GameObject[] g = null; minijuegoresuelto m = null;
         Action build = () =>
         {
-            g = new[] { O("luz", "luces"), O("sol"), O("azul"), O("dedos") };
+            g = new[] { Game.Object("luz", "luces"), Game.Object("sol"), Game.Object("azul"), Game.Object("dedos") };
             m = S<minijuegoresuelto>("mini", c => { c.solucioncaras = Sp(g[1]); c.luzAzul = g[2]; c.dedos = g[3]; });
             Game.Run(1.5f);
-            Assert.Equal(T("Guide2"), Pista);
+            Assert.Equal(Game.Term("Guide2"), Game.Guide);
         };
         Game.NewGame(); var gc = Game.Play("InteriorTemploIZQ"); build();
         Assert.True(g[0].activeSelf); Assert.False(g[2].activeSelf || g[3].activeSelf);
         Assert.Equal(Color.clear, C(m)); Assert.Equal(Color.clear, C(g[1]));
-        Tp(m, "Irpuzlecaras"); Fades("SubPuzleCaras");
+        Game.Tap(m, "Irpuzlecaras"); Game.Fades("SubPuzleCaras");
         gc.MiniJuego = gc.PuzleCaras = true; gc.SaveGameStatus();
         Game.Play("InteriorTemploIZQ"); build();
         Assert.False(g[0].activeSelf); Assert.True(g[2].activeSelf && g[3].activeSelf);
         Assert.Equal(Color.white, C(m)); Assert.Equal(Color.white, C(g[1]));
-        Tp(m, "Irpuzlecaras"); Fades("InteriorTemploIZQ");
+        Game.Tap(m, "Irpuzlecaras"); Game.Fades("InteriorTemploIZQ");
     }
 }
 
@@ -249,15 +231,15 @@ public class FacesTests : HouseTemple
     public void FacesSolveAndFadeToTemple()
     {
         Game.NewGame(); var gc = Game.Play("SubPuzleCaras");
-        var f = new[] { Sp(O("c1")), Sp(O("c2")), Sp(O("c3")) };
+        var f = new[] { Sp(Game.Object("c1")), Sp(Game.Object("c2")), Sp(Game.Object("c3")) };
         var p = S<puzleCaras>("caras", c => { c.c1 = f[0]; c.c2 = f[1]; c.c3 = f[2]; });
         Game.Run(1.5f);
-        foreach (char n in "11112223") Tp(p, "Cara" + n);
+        foreach (char n in "11112223") Game.Tap(p, "Cara" + n);
         Assert.False(gc.PuzleCaras);
-        Tp(p, "Cara3"); Tp(p, "Cara1");
+        Game.Tap(p, "Cara3"); Game.Tap(p, "Cara1");
         Assert.True(gc.PuzleCaras);
         Assert.Equal("cara_1 cara_4_2 cara_3_3", string.Join(" ", f.Select(x => x.CurrentSprite.name)));
-        Fades("InteriorTemploIZQ", 3);
+        Game.Fades("InteriorTemploIZQ", 3);
     }
 }
 
@@ -268,9 +250,9 @@ public class SlidingTilesTests : HouseTemple
     {
         Game.NewGame(); var gc = Game.Play("Subpantallajuego");
         float[] x = { -474, -203.5f, 64.5f }, y = { 300, 30, -245 };
-        Func<string, string, GameObject> at = (n, c) => { var o = O(n); o.transform.position = new Vector3(x[c[0] - '0'], y[c[1] - '0'], 0); return o; };
+        Func<string, string, GameObject> at = (n, c) => { var o = Game.Object(n); o.transform.position = new Vector3(x[c[0] - '0'], y[c[1] - '0'], 0); return o; };
         var cells = "01 22 00 21 10 02 20 12".Split(' ');
-        var strap = O("Correa"); var door = O("puerta"); var gap = at("espacio", "11");
+        var strap = Game.Object("Correa"); var door = Game.Object("puerta"); var gap = at("espacio", "11");
         var pz = S<controlpuzle>("puzle", c =>
         {
             for (int i = 0; i < 8; i++) F(c, "p" + (i + 1), at("Pieza" + (i + 1), cells[i]));
@@ -280,12 +262,12 @@ public class SlidingTilesTests : HouseTemple
         Press(pz, "ControlPuzle", "Pieza6");
         Press(pz, "ControlPuzle", "Pieza4"); Press(pz, "ControlPuzle", "Pieza2");
         Game.Run(.3f);
-        Tp(pz, "CogerMedallon");
+        Game.Tap(pz, "CogerMedallon");
         Assert.False(gc.MiniJuego); Assert.Equal(Color.clear, C(door));
         Press(pz, "ControlPuzle", "Pieza2"); Game.Run(.3f);
         Assert.True(gc.MiniJuego);
         Assert.Equal(Color.white, C(door)); Assert.Equal(Color.white, C(strap));
-        Tp(pz, "CogerMedallon"); Tp(pz, "CogerMedallon");
+        Game.Tap(pz, "CogerMedallon"); Game.Tap(pz, "CogerMedallon");
         Has("Correa_polea_inventario");
         Assert.True(gc.Correa); Assert.Equal(Color.clear, C(strap));
     }
@@ -297,13 +279,13 @@ public class SmallTempleGateTests : HouseTemple
     public void StrapRaisesGateWhilePulleysTurn()
     {
         Game.NewGame(); var gc = Game.Play("Templopequeno");
-        var g = new[] { O("porton"), O("polea"), O("poleagrande") };
+        var g = new[] { Game.Object("porton"), Game.Object("polea"), Game.Object("poleagrande") };
         var t = S<controltemplopequeno>("templo", c => { c.puerta = g[0]; c.rodamientoP = g[1]; c.rodamientoG = g[2]; });
         Game.Run(1.5f);
         Assert.Equal(Color.clear, C(t));
-        Tp(t, "EntratTemplo");
-        Assert.Equal(T("puertatemplopequeno"), Game.Scroll);
-        Use(() => Tp(t, "PonerCorrea"), "faltagoma", "Correa");
+        Game.Tap(t, "EntratTemplo");
+        Game.Said("puertatemplopequeno");
+        Use(() => Game.Tap(t, "PonerCorrea"), "faltagoma", "Correa");
         Assert.True(gc.CorreaUsada); Assert.Equal(Color.white, C(t));
         Assert.Equal(1, PlayerPrefs.GetInt("interpolate"));
         Game.Run(5);
@@ -315,7 +297,7 @@ public class SmallTempleGateTests : HouseTemple
         Assert.Equal(z, g[1].transform.eulerAngles.z);
         t.SendMessage("Borrarprefs");
         Assert.False(PlayerPrefs.HasKey("interpolate"));
-        Tp(t, "EntratTemplo"); Fades("interiortemplopequeno");
+        Game.Tap(t, "EntratTemplo"); Game.Fades("interiortemplopequeno");
     }
 }
 
@@ -325,7 +307,7 @@ public class TombRingsTests : HouseTemple
     public void PieceThenRingsSolveTomb()
     {
         Game.NewGame(); var gc = Game.Play("Subtumba");
-        var r = new[] { O("Pieza1"), O("Pieza2"), O("Pieza3") };
+        var r = new[] { Game.Object("Pieza1"), Game.Object("Pieza2"), Game.Object("Pieza3") };
         var a = S<ControlPuzleanillas>("anillas", c => { c.pieza1 = r[0]; c.pieza2 = r[1]; c.pieza3 = r[2]; });
         Game.Run(1.5f);
         Assert.Equal(Color.clear, C(r[2]));
@@ -340,7 +322,7 @@ public class TombRingsTests : HouseTemple
         Assert.True(gc.PuzleAnillas);
         Game.Run(.5f);
         Assert.Equal(new[] { 280f, 300f, 320f }, r.Select(o => (float)Math.Round(o.transform.eulerAngles.z)));
-        Fades("interiortemplopequeno", 3);
+        Game.Fades("interiortemplopequeno", 3);
     }
 }
 
@@ -353,9 +335,9 @@ public class MemoryCardsTests : HouseTemple
         GameObject[] cards = null, g = null; CircleCollider2D col = null;
         Func<Memorymanager> scene = () =>
         {
-            cards = Enumerable.Range(0, 20).Select(i => O("m" + i % 10, "pieces")).ToArray();
+            cards = Enumerable.Range(0, 20).Select(i => Game.Object("m" + i % 10, "pieces")).ToArray();
             foreach (var c in cards) c.AddComponent<MemoryPieces>();
-            g = new[] { O("superior"), O("inferior"), O("Pieza puzle") };
+            g = new[] { Game.Object("superior"), Game.Object("inferior"), Game.Object("Pieza puzle") };
             col = g[2].AddComponent<CircleCollider2D>(); col.enabled = false;
             return S<Memorymanager>("memory", c => { c.superior = g[0]; c.inferior = g[1]; c.piezaPuzle = Sp(g[2]); c.seleccionadas = new[] { "", "" }; });
         };
@@ -367,13 +349,13 @@ public class MemoryCardsTests : HouseTemple
         Assert.Equal(Color.white, C(cards[1])); Assert.Equal(Color.clear, C(cards[2]));
         Game.Run(.8f);
         Assert.Equal(Color.clear, C(cards[0]));
-        Tp(m, "CogerPieza");
+        Game.Tap(m, "CogerPieza");
         Assert.Equal(0, Game.Inventory.itemsEncontrados);
         for (int i = 0; i < 10; i++) { tap(i); tap(i + 10); }
         Assert.True(gc.PuzleMemory); Assert.True(col.enabled);
         Game.Run(2.1f);
         Assert.Equal(852, g[0].transform.position.y, 1); Assert.Equal(-895, g[1].transform.position.y, 1);
-        Tp(m, "CogerPieza"); Tp(m, "CogerPieza");
+        Game.Tap(m, "CogerPieza"); Game.Tap(m, "CogerPieza");
         Has("pieza_puzle_tumba_inventario");
         Assert.True(gc.PiezaPuzle); Assert.Equal(Color.clear, C(col));
         g[0].transform.position = Vector3.zero; m.SendMessage("Test"); Game.Run(2.1f);

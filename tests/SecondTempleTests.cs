@@ -11,23 +11,16 @@ public abstract class Temple
         if (flags != null) { flags(gc); gc.SaveGameStatus(); }
         return gc;
     }
-    protected static GameObject Obj(string n, string tag = "Untagged", Transform p = null)
-    {
-        var g = SceneObjects.Make(n, tag, p);
-        g.AddComponent<tk2dSprite>(); g.AddComponent<tk2dUIItem>(); g.AddComponent<AudioSource>();
-        return g;
-    }
-    protected static tk2dSprite Spr(string n) { return Obj(n).GetComponent<tk2dSprite>(); }
     protected static tk2dUIItem It(GameObject g) { return g.GetComponent<tk2dUIItem>(); }
     protected static tk2dUIItem[] Items(string prefix, int n)
     {
         var a = new tk2dUIItem[n];
-        for (int i = 0; i < n; i++) a[i] = It(Obj(prefix + (i + 1)));
+        for (int i = 0; i < n; i++) a[i] = It(Game.Object(prefix + (i + 1)));
         return a;
     }
     protected static T Script<T>(Action<T> set, string n = "ctl") where T : Component, new()
     {
-        var g = Obj(n); g.SetActive(false);
+        var g = Game.Object(n); g.SetActive(false);
         var s = g.AddComponent<T>(); set(s);
         g.SetActive(true); Game.Run(1.5f);
         return s;
@@ -36,24 +29,9 @@ public abstract class Temple
     {
         for (int i = 0; i < times; i++) { c.SendMessage(h, src); Game.Run(wait); }
     }
-    protected static void Hold(string item) { Game.Inventory.AddItems(SceneObjects.Make(item)); Game.Inventory.ActivateObject(); }
-    protected static string Tr(string t) { return I2.Loc.LocalizationManager.GetTermTranslation(t); }
-    protected static string Guide() { return GameObject.Find("pista").GetComponent<TMPro.TextMeshPro>().text; }
-    protected static void Said(string t) { Assert.Equal(Tr(t), Game.Scroll); }
-    protected static void SaidWrong()
-    {
-        Assert.Contains(Game.Scroll, new[] { Tr("rnd1"), Tr("rn2"), Tr("rnd3") });
-        Assert.False(Game.Inventory.activateHighLight || Game.Inventory.Resplandor.enabled);
-    }
-    protected static void Used(int left)
-    {
-        var iv = Game.Inventory;
-        Assert.Equal(left, iv.itemsEncontrados); Assert.Equal(left, iv.CurrentSelected); Assert.Equal(left + 1, iv.items.Count);
-        Assert.False(iv.activateHighLight || iv.Resplandor.enabled);
-    }
+    protected static void Hold(string item) { Game.Give(item); Game.Inventory.ActivateObject(); }
     protected static int Count() { return Game.Inventory.itemsEncontrados; }
     protected static string Last() { return Game.Inventory.items[Count()].name; }
-    protected static void Fades(string scene, float t = 2f) { Game.Run(t); Assert.Equal(scene, Application.loadedLevelName); }
     protected static void CloseGuide(string key)
     {
         var c = SceneObjects.Make("cerrar").AddComponent<CloseGuide>(); c.keyname = key;
@@ -67,8 +45,8 @@ public class SwordsTests : Temple
     public void Swords7012RaiseDoor()
     {
         var gc = New("SubPuzleVista2");
-        var s = Script<Controlespadas>(c => { c.espada1 = Obj("e1"); c.espada2 = Obj("e2"); c.espada3 = Obj("e3"); c.espada4 = Obj("e4"); c.puerta = Obj("puerta"); });
-        s.SendMessage("Entrar"); Said("bloqueada");
+        var s = Script<Controlespadas>(c => { c.espada1 = Game.Object("e1"); c.espada2 = Game.Object("e2"); c.espada3 = Game.Object("e3"); c.espada4 = Game.Object("e4"); c.puerta = Game.Object("puerta"); });
+        s.SendMessage("Entrar"); Game.Said("bloqueada");
         var b = Items("Boton", 4);
         Press(s, "ControlPuzle", b[0], 2); Game.Run(0.5f);
         Assert.Equal(45, s.espada1.transform.eulerAngles.z, 1);
@@ -78,13 +56,13 @@ public class SwordsTests : Temple
         Assert.Equal(315, s.espada1.transform.eulerAngles.z, 1);
         Assert.True(ES2.Load<bool>("puzletemplo2"));
         Game.Run(5f); Assert.Equal(484, s.puerta.transform.position.y, 1);
-        s.SendMessage("Entrar"); Fades("Escena17");
+        s.SendMessage("Entrar"); Game.Fades("Escena17");
     }
 }
 
 public class TempleGateTests : Temple
 {
-    static Controlpuerta Gate() { var r = Spr("resuelto"); return Script<Controlpuerta>(c => { c.camera = GameObject.Find("Main Camera"); c.resuelto = r; }); }
+    static Controlpuerta Gate() { var r = Game.Sprite("resuelto"); return Script<Controlpuerta>(c => { c.camera = GameObject.Find("Main Camera"); c.resuelto = r; }); }
 
     [Fact]
     public void QuakeThenGuide4ThenHall()
@@ -92,14 +70,14 @@ public class TempleGateTests : Temple
         var gc = New("Escena17", g => { g.PuzleSuelo = true; g.ShakeNow = true; });
         var p = Gate();
         Assert.Equal(1, p.GetComponent<AudioSource>().plays);
-        Assert.NotEqual(Tr("Guide4"), Guide());
+        Assert.NotEqual(Game.Term("Guide4"), Game.Guide);
         Game.Run(5f);
-        Assert.Equal(Tr("Guide4"), Guide());
+        Assert.Equal(Game.Term("Guide4"), Game.Guide);
         Assert.Equal(new Vector3(0, 0, -10), p.camera.transform.position);
         Assert.Equal(Color.white, p.resuelto.color);
-        p.SendMessage("IraPuzle"); p.SendMessage("Entrar"); Said("porton");
-        gc.PuzleTubos = true; p.SendMessage("Entrar"); Fades("Escena17");
-        CloseGuide("Guide4"); p.SendMessage("Entrar"); Fades("hab1templo2");
+        p.SendMessage("IraPuzle"); p.SendMessage("Entrar"); Game.Said("porton");
+        gc.PuzleTubos = true; p.SendMessage("Entrar"); Game.Fades("Escena17");
+        CloseGuide("Guide4"); p.SendMessage("Entrar"); Game.Fades("hab1templo2");
     }
 
     [Fact]
@@ -110,7 +88,7 @@ public class TempleGateTests : Temple
         Assert.Equal(Color.clear, p.resuelto.color); Assert.Equal(Color.clear, p.GetComponent<tk2dSprite>().color);
         p.SendMessage("Temblor"); Game.Run(0.1f);
         Assert.NotEqual(Vector3.zero, p.camera.transform.position);
-        p.SendMessage("IraPuzle"); Fades("SubPuzleSuelo");
+        p.SendMessage("IraPuzle"); Game.Fades("SubPuzleSuelo");
     }
 }
 
@@ -130,11 +108,11 @@ public class FloorCircleTests : Temple
             var ch = h.AddComponent<ControlHueco>(); ch.namePiece = "";
             if (i == 8) continue;
             ch.havepiece = true; ch.namePiece = names[i - 1];
-            p[i - 1] = Obj(names[i - 1]); p[i - 1].AddComponent<ControlPieza>();
+            p[i - 1] = Game.Object(names[i - 1]); p[i - 1].AddComponent<ControlPieza>();
             p[i - 1].transform.position = h.transform.position;
         }
         Items("h", 8);
-        var death = Spr("muerte"); death.color = Color.clear;
+        var death = Game.Sprite("muerte"); death.color = Color.clear;
         var s = Script<ControlPuzleSuelo>(c =>
         {
             c.circuloGiratorio = circle; c.muerte = death; c.speedRotation = 180;
@@ -158,7 +136,7 @@ public class FloorCircleTests : Temple
         Assert.Null(bebe.parent); Assert.Equal(new Vector3(80, 0, 0), bebe.position);
         Assert.True(gc.PuzleSuelo && gc.ShakeNow && ES2.Load<bool>("shakenow"));
         Game.Run(1f); Assert.Equal(Color.white, death.color);
-        Fades("Escena17", 2.5f);
+        Game.Fades("Escena17", 2.5f);
     }
 }
 
@@ -181,7 +159,7 @@ public class HandMedallionTests : Temple
         gc.PuzleSuelo = true; gc.SaveGameStatus();
         Game.Play("Templo2"); m = Hand();
         Assert.False(bridge.activeSelf); Assert.True(hand.activeSelf);
-        Assert.Equal(Tr("Guide6"), Guide()); Assert.Equal(Color.white, m.GetComponent<tk2dSprite>().color);
+        Assert.Equal(Game.Term("Guide6"), Game.Guide); Assert.Equal(Color.white, m.GetComponent<tk2dSprite>().color);
         m.SendMessage("CogerPatacabra");
         Assert.Equal("medallon_mano_piedra_inventario", Last()); Assert.Equal(Color.clear, m.GetComponent<tk2dSprite>().color);
         Game.Play("Templo2"); Hand().SendMessage("CogerPatacabra");
@@ -195,12 +173,12 @@ public class StoneChestTests : Temple
     public void MedallionOpensChestThenAxeOnce()
     {
         var gc = New("SubCofre2");
-        var door = Spr("puerta"); var axe = Spr("Hacha");
+        var door = Game.Sprite("puerta"); var axe = Game.Sprite("Hacha");
         var c = Script<ControlCofreDos>(x => { x.puerta = door; x.hacha = axe; });
-        c.SendMessage("AbrirCofre"); Said("abrircofre2");
+        c.SendMessage("AbrirCofre"); Game.Said("abrircofre2");
         c.SendMessage("CogerHacha"); Assert.Equal(0, Count());
-        Hold("cuchillo"); c.SendMessage("AbrirCofre"); SaidWrong();
-        Hold("MedallonMano"); c.SendMessage("AbrirCofre"); Used(1);
+        Hold("cuchillo"); c.SendMessage("AbrirCofre"); Game.SaidWrong();
+        Hold("MedallonMano"); c.SendMessage("AbrirCofre"); Game.Used(1);
         Assert.True(ES2.Load<bool>("medallonmanousado"));
         Assert.Equal(Color.white, door.color); Assert.Equal(Color.white, axe.color);
         c.SendMessage("CogerHacha"); c.SendMessage("CogerHacha");
@@ -223,7 +201,7 @@ public class TubesTests : Temple
         Assert.Equal(-338, b[3].transform.position.y); Assert.False(gc.PuzleTubos);
         Press(c, "ControlPuzle", b[2]);
         Assert.Equal(-152, b[2].transform.position.y); Assert.True(ES2.Load<bool>("puzletubos"));
-        Fades("Habtemplo2izq", 2.5f);
+        Game.Fades("Habtemplo2izq", 2.5f);
     }
 }
 
@@ -233,7 +211,7 @@ public class WeaponAltarTests : Temple
     static ControlMini Altar()
     {
         s = new tk2dSprite[8];
-        for (int i = 0; i < 8; i++) s[i] = Spr("s" + i);
+        for (int i = 0; i < 8; i++) s[i] = Game.Sprite("s" + i);
         s[7].color = Color.clear;
         return Script<ControlMini>(x => { x.espada = s[0]; x.luz1 = s[1]; x.luz2 = s[2]; x.rayo1 = s[3]; x.rayo2 = s[4]; x.rayo3 = s[5]; x.hacha = s[6]; x.mini = s[7]; });
     }
@@ -243,20 +221,20 @@ public class WeaponAltarTests : Temple
     {
         var gc = New("Habtemplo2izq", g => g.PuzleTubos = true);
         var a = Altar();
-        Assert.Equal(Tr("Guide7"), Guide());
-        a.SendMessage("PonerEspada"); Said("faltaespada");
-        Hold("cuchillo"); a.SendMessage("PonerHacha"); SaidWrong();
-        Hold("Espada"); a.SendMessage("PonerEspada"); Used(1);
+        Assert.Equal(Game.Term("Guide7"), Game.Guide);
+        a.SendMessage("PonerEspada"); Game.Said("faltaespada");
+        Hold("cuchillo"); a.SendMessage("PonerHacha"); Game.SaidWrong();
+        Hold("Espada"); a.SendMessage("PonerEspada"); Game.Used(1);
         Assert.Equal(Color.white, s[0].color);
-        a.SendMessage("IraPuzle"); Fades("Habtemplo2izq");
-        Hold("Hacha"); a.SendMessage("PonerHacha"); Used(1);
+        a.SendMessage("IraPuzle"); Game.Fades("Habtemplo2izq");
+        Hold("Hacha"); a.SendMessage("PonerHacha"); Game.Used(1);
         Assert.True(gc.EspadaUsada && gc.HachaUsada);
         Assert.Equal(Color.white, s[6].color); Assert.Equal(Color.clear, s[7].color);
         Game.Run(2.1f);
         Assert.Equal(Color.white, s[7].color); Assert.Equal("minipuzle_sin_resolver", s[7].CurrentSprite.name);
         Game.Play("Habtemplo2izq"); a = Altar();
         Assert.Equal(Color.white, s[7].color);
-        a.SendMessage("IraPuzle"); Fades("SubPuzleFiguras");
+        a.SendMessage("IraPuzle"); Game.Fades("SubPuzleFiguras");
     }
 
     [Fact]
@@ -264,8 +242,8 @@ public class WeaponAltarTests : Temple
     {
         New("Habtemplo2izq", g => g.Prismaticos = true);
         var a = Altar();
-        a.SendMessage("UsarPrismaticos"); Said("vislumbrar");
-        Hold("prismaticos"); a.SendMessage("UsarPrismaticos"); Fades("Subprismaticosfrase");
+        a.SendMessage("UsarPrismaticos"); Game.Said("vislumbrar");
+        Hold("prismaticos"); a.SendMessage("UsarPrismaticos"); Game.Fades("Subprismaticosfrase");
     }
 }
 
@@ -278,12 +256,12 @@ public class FiguresTests : Temple
         int[] at = { 0, 2, 3, 1, 4, 5, 6 };
         for (int i = 1; i <= 6; i++)
         {
-            var f = Obj("Figura" + i, "figuras");
+            var f = Game.Object("Figura" + i, "figuras");
             f.AddComponent<ControlFigura>().myPos = at[i];
             f.transform.position = new Vector3(at[i] * 10, 0, 0);
-            Obj("sel", "Untagged", f.transform);
+            Game.Object("sel", "Untagged", f.transform);
         }
-        var door = Spr("puerta"); var key = Spr("llaveFiburas");
+        var door = Game.Sprite("puerta"); var key = Game.Sprite("llaveFiburas");
         var c = Script<ControlpuzleFiguras>(x => { x.puerta = door; x.llave = key; x.speed = 100; });
         Action<string> pick = n => c.SendMessage("ControlFiguras", It(GameObject.Find(n)));
         c.SendMessage("CogerLlave"); Assert.Equal(0, Count());
@@ -300,15 +278,15 @@ public class FiguresTests : Temple
 
 public class DarkRoomTests : Temple
 {
-    static ControlHab1izq Room() { var d = Spr("puerta"); return Script<ControlHab1izq>(x => { x.puerta = d; x.camera = GameObject.Find("Main Camera"); }); }
+    static ControlHab1izq Room() { var d = Game.Sprite("puerta"); return Script<ControlHab1izq>(x => { x.puerta = d; x.camera = GameObject.Find("Main Camera"); }); }
 
     [Fact]
     public void BinocularsShowMaskBeforeDark()
     {
         New("hab1templo2", g => g.Prismaticos = true);
         var r = Room();
-        r.SendMessage("UsarPrismaticos"); Said("vislumbrar");
-        Hold("prismaticos"); r.SendMessage("UsarPrismaticos"); Fades("Subprismaticosmascara");
+        r.SendMessage("UsarPrismaticos"); Game.Said("vislumbrar");
+        Hold("prismaticos"); r.SendMessage("UsarPrismaticos"); Game.Fades("Subprismaticosmascara");
     }
 
     [Fact]
@@ -316,16 +294,16 @@ public class DarkRoomTests : Temple
     {
         var gc = New("hab1templo2", g => g.Prismaticos = true);
         var r = Room();
-        r.SendMessage("UsarLlave"); Said("cajaelementos");
-        Hold("cuchillo"); r.SendMessage("UsarLlave"); SaidWrong();
-        Hold("llaveFiburas"); r.SendMessage("UsarLlave"); Used(1);
+        r.SendMessage("UsarLlave"); Game.Said("cajaelementos");
+        Hold("cuchillo"); r.SendMessage("UsarLlave"); Game.SaidWrong();
+        Hold("llaveFiburas"); r.SendMessage("UsarLlave"); Game.Used(1);
         Assert.True(gc.SystemDark && gc.ShakeNow && gc.LlaveFigurasUsada);
-        Fades("hab1templo2", 4f); Fades("oscuridad", 2.5f);
+        Game.Fades("hab1templo2", 4f); Game.Fades("oscuridad", 2.5f);
         Game.Play("hab1templo2"); r = Room();
-        Assert.Equal(Tr("Guide5"), Guide()); Assert.Equal(Color.white, r.puerta.color);
+        Assert.Equal(Game.Term("Guide5"), Game.Guide); Assert.Equal(Color.white, r.puerta.color);
         CloseGuide("Guide5");
-        Hold("prismaticos"); r.SendMessage("UsarPrismaticos"); Said("noseve");
-        r.SendMessage("UsarLlave"); Fades("Subelementos");
+        Hold("prismaticos"); r.SendMessage("UsarPrismaticos"); Game.Said("noseve");
+        r.SendMessage("UsarLlave"); Game.Fades("Subelementos");
     }
 }
 
@@ -343,7 +321,7 @@ public class LettersTests : Temple
         for (int i = 0; i < 9; i++) { Assert.False(gc.PuzleLetras); Press(c, "ControlPuzle", b[i], sol[i]); }
         Assert.Equal("Letra_T", b[0].GetComponent<tk2dSprite>().CurrentSprite.name);
         Assert.True(ES2.Load<bool>("puzleletras"));
-        Fades("templofinal", 2.5f);
+        Game.Fades("templofinal", 2.5f);
     }
 }
 
@@ -357,14 +335,14 @@ public class CoinsTests : Temple
         var boxes = new tk2dUIItem[6];
         for (int i = 0; i < 6; i++)
         {
-            var m = coins[i] = Obj("moneda" + (i + 1), "monedas");
+            var m = coins[i] = Game.Object("moneda" + (i + 1), "monedas");
             m.transform.position = new Vector3(i * 10, -100, 0);
-            Obj("sel", "Untagged", m.transform);
+            Game.Object("sel", "Untagged", m.transform);
             var mo = m.AddComponent<Monedas>(); mo.key = ""; mo.MyCorrectKey = "Box" + (i + 1);
-            boxes[i] = It(Obj("Box" + (i + 1), "Boxes"));
+            boxes[i] = It(Game.Object("Box" + (i + 1), "Boxes"));
             boxes[i].transform.position = new Vector3(i * 10, 100, 0);
         }
-        var door = Obj("puerta"); var sword = Spr("Espada");
+        var door = Game.Object("puerta"); var sword = Game.Sprite("Espada");
         var col = sword.gameObject.AddComponent<BoxCollider2D>();
         var p = Script<PuzleOjos>(x => { x.puerta = door; x.espada = sword; });
         Assert.False(col.enabled);

@@ -51,7 +51,6 @@ public class SlipTests
         exit.scene = "CaminoIzq";
         Game.Run(1.5f);
         exit.ChangeScene();
-        Game.Run(2f);
-        Assert.Equal("CaminoIzq", Application.loadedLevelName);
+        Game.Fades("CaminoIzq");
     }
 }
